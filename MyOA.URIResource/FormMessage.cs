@@ -1,0 +1,30 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace MyOA.URIResource
+{
+    /// <summary>A modeless "please wait" box: the first showMessage shows it, each call repaints the text at once.</summary>
+    public class FormMessage : Form
+    {
+        private readonly Label label = new Label { Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter };
+
+        public FormMessage()
+        {
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            ControlBox = false;
+            ShowInTaskbar = false;
+            StartPosition = FormStartPosition.CenterScreen;
+            ClientSize = new Size(360, 90);
+            TopMost = true;
+            Controls.Add(label);
+        }
+
+        public void showMessage(string message)
+        {
+            label.Text = message;
+            if (!Visible)
+                Show();
+            Refresh();
+        }
+    }
+}
