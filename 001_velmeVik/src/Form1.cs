@@ -504,7 +504,7 @@ namespace velmeVik
 
         #region folder
 
-        private string GetFolder()
+        internal string GetFolder()
         {
             string key = "HKEY_CURRENT_USER\\Software\\Syvivia\\AppletRunning";
             string subKey_folder = "Folder";
@@ -544,7 +544,7 @@ namespace velmeVik
             menuSetImageFolder.Text = "图像文件夹(" + folder + ")";
         }
 
-        private void menuSetImageFolder_Click(object sender, EventArgs e)
+        internal void menuSetImageFolder_Click(object sender, EventArgs e)
         {
             //设置前提-关闭
             string[] names = new string[]

@@ -164,6 +164,45 @@ namespace velmeVik
         }
 
         /// <summary>
+        /// 上传图片
+        /// </summary>
+        public static string UploadBinaryData(string ossserver, string ticket, string osskey, byte[] content, string type)
+        {
+            MyOA.URIResource.MD5 md5 = new MyOA.URIResource.MD5();
+            String md5str = md5.CreateMDString(content);
+            // An empty digest stops the upload before any server call.
+            if (md5str.Length == 0)
+            {
+                return "MD5出错";
+            }
+            UploadUrlInput uploadUrl = new UploadUrlInput
+            {
+                Type = type,
+                MD5 = md5str,
+                Path = osskey
+            };
+            List<UploadUrlInput> uploadUrlList = new List<UploadUrlInput>() { uploadUrl };
+            JsonData uploadAddress = GetUploadAddress(uploadUrlList, ossserver, ticket);
+            // GetUploadAddress reports failure through an "errormessage" key instead of throwing,
+            // so it must be checked before the entries are treated as addresses.
+            if (uploadAddress.inst_object.ContainsKey("errormessage"))
+                return uploadAddress["errormessage"].ToString();
+
+            // The upload goes ahead only if the server returned exactly one entry per requested
+            // input. Each entry's key is sent as the Content-MD5 and its value as the upload
+            // address. Results of the individual uploads are not checked, so an empty string here
+            // only means an address was obtained.
+            if (uploadUrlList.Count == uploadAddress.inst_object.Count)
+            {
+                foreach (KeyValuePair<string, JsonData> kv in uploadAddress.inst_object)
+                {
+                    Upload(content, kv.Value.ToString(), kv.Key, type);
+                }
+            }
+            return string.Empty;
+        }
+
+        /// <summary>
         /// 通过带权限的URL访问Oss文件
         /// </summary>
         /// <param name="url">带权限校验的JSON URL</param>
