@@ -71,6 +71,7 @@ namespace velmeVik
 
 
             // menuSetup
+            this.menuSetup.DropDownItems.Add(this.menuSetImageFolder);
             this.menuSetup.Name = "menuSetup";
             this.menuSetup.Size = new System.Drawing.Size(180, 22);
             this.menuSetup.Text = "高级设置";

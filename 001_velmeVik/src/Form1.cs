@@ -286,6 +286,8 @@ namespace velmeVik
                 installUrl = "https://files.example/wwwfile/appletSetup";
                 apiUrl = "https://api.example/api/Common/GetSyviviaToolUpdate";
             }
+            installUrl = HostSetting.Apply(installUrl);
+            apiUrl = HostSetting.Apply(apiUrl);
 
             string filefolder = GetFolder();
 
@@ -301,7 +303,7 @@ namespace velmeVik
             }
              else
             {
-                string url = "https://files.example/wwwfile/appletSetup/enviroment.txt";
+                string url = HostSetting.Apply("https://files.example/wwwfile/appletSetup/enviroment.txt");
                  string env= Encoding.UTF8.GetString(OSSOperation.Download(url));
                 return env;
 }
@@ -343,7 +345,7 @@ namespace velmeVik
             if(ptor.ContainsKey("ossserver"))
             {
                 oss = ptor["ossserver"];
-                if (!oss.StartsWith("https://"))
+                if (!oss.StartsWith("https://") && !oss.StartsWith("http://"))
                     oss = "https://" + oss;
             }
         }
@@ -361,7 +363,6 @@ namespace velmeVik
             {
                 info.CreateNoWindow = true;
                 info.UseShellExecute = false;
-                info.RedirectStandardOutput = true;
             }
             info.FileName = path;
             info.Arguments = GetProcessArguments(formId, _loadArgs);

@@ -90,7 +90,7 @@ namespace velmeVik
                 {
                     while( (theEntry = s.GetNextEntry()) != null )
                     {
-                        if( !isInsideFolder( dstFolder,dstFolder + "\\" + theEntry.Name ) )
+                        if( !isInsideFolder( dstFolder,dstFolder + "/" + theEntry.Name ) )
                         {
                             return false;
                         }
@@ -103,9 +103,9 @@ namespace velmeVik
                         string fileNames = Path.GetFileName( theEntry.Name );
                         if( directoryName != "" )
                         {
-                            if( !Directory.Exists( dstFolder + "\\" + directoryName ) )
+                            if( !Directory.Exists( dstFolder + "/" + directoryName ) )
                             {
-                                path = dstFolder + "\\" + directoryName;
+                                path = dstFolder + "/" + directoryName;
                                 Directory.CreateDirectory( path );
                             }
                         }
@@ -117,20 +117,20 @@ namespace velmeVik
                         {
                             if( directoryName.IndexOf( "\\" ) > 0 )
                             {
-                                path = dstFolder + "\\" + directoryName;
+                                path = dstFolder + "/" + directoryName;
                             }
                         }
                         if( directoryName == rootDir )
                         {
-                            path = dstFolder + "\\" + rootDir;
+                            path = dstFolder + "/" + rootDir;
                         }
                         if( fileNames != String.Empty )
                         {
-                            if( !isInsideFolder( dstFolder,path + "\\" + fileNames ) )
+                            if( !isInsideFolder( dstFolder,path + "/" + fileNames ) )
                             {
                                 return false;
                             }
-                            FileStream streamWriter = File.Create( path + "\\" + fileNames );
+                            FileStream streamWriter = File.Create( path + "/" + fileNames );
                             int size = 2048;
                             byte[] data = new byte[2048];
                             while( true )
@@ -167,7 +167,7 @@ namespace velmeVik
 
         private static bool isInsideFolder( string folder,string target )
         {
-            string root = Path.GetFullPath( folder ).TrimEnd( '\\','/' ) + "\\";
+            string root = Path.GetFullPath( folder ).TrimEnd( '\\','/' ) + Path.DirectorySeparatorChar;
             string full = Path.GetFullPath( target );
             return full.StartsWith( root,StringComparison.OrdinalIgnoreCase );
         }
