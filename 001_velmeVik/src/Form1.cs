@@ -85,7 +85,7 @@ namespace velmeVik
             string oss = string.Empty;
             HandleArgs(loadArgs, ref name, ref formidx,ref key, ref ticket,ref oss);
            
-            Process[] app = Process.GetProcessesByName(name);
+            Process[] app = syvivia.Processes.GetProcessesByName(name);
 
             if (app.Length > 0)
             {
@@ -475,7 +475,7 @@ namespace velmeVik
             };
             foreach (string name in names)
             {
-                Process[] app = Process.GetProcessesByName(name);
+                Process[] app = syvivia.Processes.GetProcessesByName(name);
                 if (app.Length > 0)
                 {
                     foreach (Process p in app)
@@ -554,7 +554,7 @@ namespace velmeVik
             };
             foreach (string name in names)
             {
-                Process[] app = Process.GetProcessesByName(name);
+                Process[] app = syvivia.Processes.GetProcessesByName(name);
                 if (app.Length > 0)
                 {
                     MessageBox.Show(string.Format("系统检测到程序 {0}.exe 正在运行，请先关闭该程序，再设置图像文件夹！", name), "Syvivia", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -584,7 +584,7 @@ namespace velmeVik
         #endregion
         private void timer_Tick(object sender, EventArgs e)
         {
-            Process[] opens = Process.GetProcessesByName("obleRio");
+            Process[] opens = syvivia.Processes.GetProcessesByName("obleRio");
             if (opens.Length == 0)
             {
                 string listenerPath = Path.Combine(basePath, "obleRio.exe");
@@ -602,7 +602,7 @@ namespace velmeVik
         }
         private void Rest()
         {
-            Process[] opens = Process.GetProcessesByName("obleRio");
+            Process[] opens = syvivia.Processes.GetProcessesByName("obleRio");
             if (opens.Length != 0)
             {
                 foreach (Process p in opens) { p.Kill(); }

@@ -155,7 +155,7 @@ namespace velmeVik
             }
             foreach (string name in processName)
             {
-                Process[] processes = Process.GetProcessesByName(name);
+                Process[] processes = syvivia.Processes.GetProcessesByName(name);
                 if (processes.Length > 0)
                 {
                     allProcesses.AddRange(processes);
