@@ -1,5 +1,6 @@
 using MyOA.URIResource;
 using syvivia;
+using velmeVik;
 using welneVia.Properties;
 using System;
 using System.Collections.Generic;
@@ -288,9 +289,8 @@ namespace welneVia
 
                 //刷新剩余空间 labelFreeSpace==>tbExportFolder ==> 磁盘剩余空间
                 Dictionary<string, long> dic = Utils.GetDiskFreeSpace();
-                // The first three characters must be a drive root such as "C:\" to match a key of
-                // the free-space dictionary.
-                string drivName = tbExportFolder.Text.Substring(0, 3);
+                // The path root ("C:\", or "/" on Linux) is the key of the free-space dictionary.
+                string drivName = Path.GetPathRoot(tbExportFolder.Text);
                 long freeSpaceBytes = dic[drivName];
                 labelFreeSpace.Text = Utils.StringMegabytes(freeSpaceBytes / mbyte);
             }
@@ -392,7 +392,7 @@ namespace welneVia
                 formMessage.Close();
             }
 
-            string drivName = tbExportFolder.Text.Substring(0, 3);
+            string drivName = Path.GetPathRoot(tbExportFolder.Text);
             Dictionary<string, long> dic = Utils.GetDiskFreeSpace();
             double freeSpace = dic[drivName] / mbyte;
             // Starting is refused at or below the 50 MB reserve, the same reserve the per-item
@@ -414,6 +414,7 @@ namespace welneVia
                 FreeSpace = freeSpace,//磁盘剩余空间
                 DstDir = dstDir,
                 ThreadCount = cpucorenumber == 1 ? 1 : (cpucorenumber - 1),
+                StartTime = DateTime.Now.ToString(),
             };
 
             int acresponsecount = 0;//已经下载的答卷张数
