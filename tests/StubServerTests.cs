@@ -34,8 +34,7 @@ namespace Syvivia.Tests
             for (int i = 0; ; i++)
             {
                 try { using (var wc = new WebClient()) { wc.DownloadString(Url + "/api/Common/GetSyviviaToolUpdate"); } break; }
-                catch (WebException e) when (e.Response == null && i < 50) { Thread.Sleep(200); }
-                catch (WebException) { break; }
+                catch (WebException) when (i < 50) { Thread.Sleep(200); }
             }
         }
 

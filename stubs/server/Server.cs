@@ -251,6 +251,7 @@ namespace stubs
                     File.WriteAllBytes(file, form["imgcontent"]);
                     break;
                 case "Common/GetSyviviaToolUpdate":
+                    if (!File.Exists(Path.Combine(data, "update.json"))) return Reply(404, null, "没有版本信息");
                     result = JsonMapper.ToObject(File.ReadAllText(Path.Combine(data, "update.json")));
                     break;
                 case "PaperCut/PaperCutSave":
