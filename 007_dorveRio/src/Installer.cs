@@ -8,6 +8,7 @@ using MyOA.URIResource;
 using System.IO;
 using System.Net;
 using System.Text;
+using velmeVik;
 
 
 namespace dorveRio
@@ -105,6 +106,7 @@ namespace dorveRio
             {
                 apiUrl = "https://api.example/api/Common/GetSyviviaToolUpdate";
             }
+            apiUrl = HostSetting.Apply(apiUrl);
         }
 
         /// <summary>
@@ -119,7 +121,7 @@ namespace dorveRio
                 return File.ReadAllText(fileEN);
             }
 
-            var url = "https://files.example/wwwfile/appletSetup/enviroment.txt";
+            var url = HostSetting.Apply("https://files.example/wwwfile/appletSetup/enviroment.txt");
 
             var json = Encoding.UTF8.GetString(OSSOperation.Download(url));
             return json;
@@ -156,7 +158,7 @@ namespace dorveRio
             var processNames = new string[] { "velmeVik", "obleRio", "syviviaAssessmentScanner", "welneVia", "raldaTec", "selreTia", "telteTra" };
             foreach (var processName in processNames)
             {
-                Process[] plist = Process.GetProcessesByName(processName);
+                Process[] plist = syvivia.Processes.GetProcessesByName(processName);
                 if (plist.Length > 0)
                 {
                     foreach (Process process in plist)
