@@ -702,6 +702,8 @@ namespace welneVia
                     {
                         Process process = new Process();
                         process.StartInfo.FileName = filePath;
+                        // Mono 在 Linux 上打不开非可执行文件，交给桌面的 xdg-open
+                        if (Environment.OSVersion.Platform == PlatformID.Unix) { process.StartInfo.FileName = "xdg-open"; process.StartInfo.Arguments = "\"" + filePath + "\""; }
                         process.Start();
                     }
                     catch
@@ -789,6 +791,8 @@ namespace welneVia
                     Process process = new Process();
                     process.StartInfo.WindowStyle = ProcessWindowStyle.Maximized;
                     process.StartInfo.FileName = dstDir;
+                    // Mono 在 Linux 上打不开文件夹，交给桌面的 xdg-open
+                    if (Environment.OSVersion.Platform == PlatformID.Unix) { process.StartInfo.FileName = "xdg-open"; process.StartInfo.Arguments = "\"" + dstDir + "\""; }
                     process.Start();
                 }
                 catch
