@@ -461,6 +461,7 @@ namespace velmeVik
             {
                 Rest();
                 KillProcesses();
+                syviviaAppletSetupNotifyIcon.Visible = false;//Mono：托盘图标不先隐藏，退出时卡在其终结器里
                 this.Dispose();
                 Close();
             }
