@@ -16,7 +16,7 @@ using Xunit;
 namespace Syvivia.Tests
 {
     /// <summary>002 welneVia: Form2's own steps (load, folder, download, cancel, after the run, open) against stubs/server.</summary>
-    public class WelneViaTests : IClassFixture<StubServerFixture>
+    public class WelneViaTests : IClassFixture<StubServerFixture>, IDisposable
     {
         private readonly StubServerFixture s;
         private readonly string dst = Path.Combine(Path.GetTempPath(), "welnevia-" + Guid.NewGuid().ToString("N"));
@@ -52,6 +52,12 @@ namespace Syvivia.Tests
             config.UserCode = "u1";
             config.UserName = "王老师";
             NewForm();
+        }
+
+        public void Dispose()
+        {
+            form.Dispose();
+            Directory.Delete(dst, true);
         }
 
         private void NewForm()
