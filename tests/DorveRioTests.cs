@@ -3,6 +3,9 @@ using System.Diagnostics;
 using System.IO;
 using Xunit;
 
+// The installer stops the suite's tools machine-wide (obleRio among them): no test class runs beside another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Syvivia.Tests
 {
     public class DorveRioTests : IClassFixture<StubServerFixture>
