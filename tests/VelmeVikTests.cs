@@ -1,5 +1,6 @@
 using ICSharpCode.SharpZipLib.Zip;
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Text;
@@ -84,6 +85,56 @@ namespace Syvivia.Tests
             Assert.Equal("2.1", File.ReadAllText(Path.Combine(dir, "version.txt")));
             Assert.Equal(0, helper.CheckUpdate());
             Assert.Equal(-1, new InstallUpdateHelper(dir, dir, dir, s.Url, s.Url + "/api/none", "pkg1").CheckUpdate());
+        }
+
+        /// <summary>L2: a second launch hands its link to the running launcher and exits; the running one opens that link.</summary>
+        [Fact]
+        public void L2_SecondLaunch_HandsItsLinkToTheRunningLauncher()
+        {
+            string home = Path.Combine(dir, "home"), config = Path.Combine(home, "Syvivia", "config.txt");
+            Directory.CreateDirectory(Path.Combine(home, "Syvivia"));
+            File.WriteAllText(Path.Combine(home, "Syvivia", "host.txt"), s.Url);
+            string store = Path.Combine(s.Data, "objects", "syvivia", "appletconfig");
+            Directory.CreateDirectory(store);
+            File.WriteAllText(Path.Combine(store, "noapplet_1_K1.json"), "{\"n\":1}");
+            File.WriteAllText(Path.Combine(store, "noapplet_2_K2.json"), "{\"n\":2}");
+            // The install layout: the launcher and obleRio, and an applet that ends at once.
+            foreach (string f in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory))
+                if (f.EndsWith(".dll") || f.EndsWith("velmeVik.exe") || f.EndsWith("obleRio.exe"))
+                    File.Copy(f, Path.Combine(dir, Path.GetFileName(f)));
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "installhost.exe"), Path.Combine(dir, "SyviviaApplets", "noapplet.exe"));
+            Func<string, Process> launch = link =>
+            {
+                var psi = new ProcessStartInfo("mono", string.Format("\"{0}\" \"{1}\"", Path.Combine(dir, "velmeVik.exe"), link)) { UseShellExecute = false };
+                psi.EnvironmentVariables["HOME"] = home;
+                return Process.Start(psi);
+            };
+            Func<string, bool> waitFor = text =>
+            {
+                for (int i = 0; i < 100; i++, System.Threading.Thread.Sleep(200))
+                    if (File.Exists(config) && File.ReadAllText(config) == text) return true;
+                return false;
+            };
+            string link1 = "syvivia://noapplet/?formidx=1&key=K1&ticket=" + StubServerFixture.Ticket + "&ossserver=" + s.Url;
+            using (Process first = launch(link1))
+            {
+                try
+                {
+                    Assert.True(waitFor("{\"n\":1}"));
+                    using (Process second = launch(link1.Replace("formidx=1&key=K1", "formidx=2&key=K2")))
+                    {
+                        Assert.True(second.WaitForExit(20000));
+                        Assert.Equal(0, second.ExitCode);
+                    }
+                    Assert.True(waitFor("{\"n\":2}"));
+                    Assert.False(first.HasExited);
+                }
+                finally
+                {
+                    first.Kill();
+                    foreach (Process p in syvivia.Processes.GetProcessesByName("obleRio")) p.Kill();
+                }
+            }
         }
 
         [Fact]
