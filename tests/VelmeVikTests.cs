@@ -87,9 +87,10 @@ namespace Syvivia.Tests
             Assert.Equal(-1, new InstallUpdateHelper(dir, dir, dir, s.Url, s.Url + "/api/none", "pkg1").CheckUpdate());
         }
 
-        /// <summary>L2: a second launch hands its link to the running launcher and exits; the running one opens that link.</summary>
+        /// <summary>L2: a second launch hands its link to the running launcher and exits; the running one opens that link.
+        /// L5: the running launcher starts obleRio again when it is gone.</summary>
         [Fact]
-        public void L2_SecondLaunch_HandsItsLinkToTheRunningLauncher()
+        public void L2_SecondLaunch_HandsItsLinkToTheRunningLauncher_L5_KeepsObleRioAlive()
         {
             string home = Path.Combine(dir, "home"), config = Path.Combine(home, "Syvivia", "config.txt");
             Directory.CreateDirectory(Path.Combine(home, "Syvivia"));
@@ -128,6 +129,16 @@ namespace Syvivia.Tests
                     }
                     Assert.True(waitFor("{\"n\":2}"));
                     Assert.False(first.HasExited);
+
+                    Func<bool> obleRioRuns = () =>
+                    {
+                        for (int i = 0; i < 50; i++, System.Threading.Thread.Sleep(200))
+                            if (syvivia.Processes.GetProcessesByName("obleRio").Length > 0) return true;
+                        return false;
+                    };
+                    Assert.True(obleRioRuns());
+                    foreach (Process p in syvivia.Processes.GetProcessesByName("obleRio")) { p.Kill(); p.WaitForExit(); }
+                    Assert.True(obleRioRuns());
                 }
                 finally
                 {
