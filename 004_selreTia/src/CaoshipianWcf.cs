@@ -45,6 +45,16 @@ namespace selreTia
         AutoScan = 0x1010,
         Indicators = 0x100B,
         SerialNumber = 0x1024,
+        // selreTia 的 Twain.cs 所用的名称（TWAIN 规范的同一能力号）
+        PixelType = 0x0101,
+        XferMech = 0x0103,
+        ImagenativexferMech = 0x0103,
+        ImagebitsPerPixel = 0x112B,
+        ImageResXxc = 0x1118,
+        ImageResYxc = 0x1119,
+        IndicatorModeInXferState = 0x100B,
+        AutomaticSenseMedium = 0x103B,
+        AutomaticColorEnabled = 0x1159,
 
       
         /// <summary>
@@ -73,6 +83,26 @@ namespace selreTia
         /// Below 0x8000, unlike other vendor entries; kept as the code this scanner uses.
         /// </summary>
         HuaGaoUltraSonicDetect = 0x103F,    
+
+        /// <summary>
+        /// selreTia 的 Twain.cs 所用的厂商能力号，代码中没有给出其值，取 TWAIN 自定义区 (0x8000 起) 中未用的值。
+        /// </summary>
+        CanonGrayFilter = 0x8F10,
+        CanonFilmType = 0x8F11,
+        CanonAutoScanTrigger = 0x8F12,
+        CanonCarrierSheet = 0x8F13,
+        CanonPrescan = 0x8F14,
+        CanonSheetAdjustment = 0x8F15,
+        CustomRanCapAstroBackgroundMode = 0x8F20,
+        CustomRanCapPSoloOCREx = 0x8F21,
+        CustomRanCapPSoloOCROptionFlag = 0x8F22,
+        CustomRanCapUpdateEx = 0x8F23,
+        CustomRanCapSpecialType = 0x8F24,
+        CustomRanCapColorDropoutMode = 0x8F25,
+        OCRMode = 0x8F30,
+        HuagoOCROut = 0x8F31,
+        HuagoDenoise = 0x8F32,
+        GK600x = 0x8F33,
     }
     /// <summary>
     /// Pack = 2 and field order must match the native TWAIN event layout passed to the data source.
