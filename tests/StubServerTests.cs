@@ -89,5 +89,14 @@ namespace Syvivia.Tests
             string url = OSSOperation.GetDownloadAddress("7netomr/log/u1.txt", s.Url, StubServerFixture.Ticket);
             Assert.Equal("第一行\nsecond\n", Encoding.UTF8.GetString(OSSOperation.Download(url)));
         }
+
+        [Fact]
+        public void UploadBinaryData_StoresTheBytes_OrTellsWhyNot()
+        {
+            byte[] bytes = Encoding.UTF8.GetBytes("{\"total\":5}");
+            Assert.Equal("", OSSOperation.UploadBinaryData(s.Url, StubServerFixture.Ticket, "syvivia/stat/a.json", bytes, "application/json"));
+            Assert.Equal(bytes, File.ReadAllBytes(Path.Combine(s.Data, "objects", "syvivia", "stat", "a.json")));
+            Assert.Equal("账号未登录，请重新登录", OSSOperation.UploadBinaryData(s.Url, "lapsed", "syvivia/stat/b.json", bytes, "application/json"));
+        }
     }
 }

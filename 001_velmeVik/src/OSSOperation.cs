@@ -412,35 +412,57 @@ namespace velmeVik
         }
 
         /// <summary>
-        /// 授权上传
+        /// 获取上传地址
         /// </summary>
-        /// <param name="models">Oss模型</param>
-        /// <returns>oss实体长度同models</returns>
-        public static JsonData GetUploadAddress( List<UploadUrlInput> models,string ossserver,string token )
+        public static JsonData GetUploadAddress(List<UploadUrlInput> models, string ossserver, string token)
         {
-            JsonData result = new JsonData( JsonType.Object );
-            string formData = string.Format( "_syvivia_document={0}",HttpUtility.UrlEncode( JsonMapper.ConvertToJsonData( models ).ToJson(),Encoding.GetEncoding( "utf-8" ) ) );
-            byte[] bodyBytes = Encoding.UTF8.GetBytes( formData );
+            JsonData result = new JsonData(JsonType.Object);
+            // The JSON is URL-encoded because the body is form-urlencoded; characters such as '&'
+            // or '+' in paths or meta would otherwise break the field.
+            string urldata = string.Format("_syvivia_document={0}",
+                HttpUtility.UrlEncode(JsonMapper.ConvertToJsonData(models).ToJson(), Encoding.GetEncoding("utf-8")));
+            byte[] bodyBytes = Encoding.UTF8.GetBytes(urldata);
             try
             {
-                UD.Instance().BPReturnValueParser( false ).SetHttpWebRequest( delegate ( System.Net.HttpWebRequest req )
-                {
-                    req.ContentType = "application/x-www-form-urlencoded";
-                    req.ContentLength = bodyBytes.Length;
-                    req.GetRequestStream().Write( bodyBytes,0,bodyBytes.Length );
-                } ).P( string.Format( "{0}/auth/UploadUrl?token={1}",ossserver,token ) ).S( delegate ( UD s )
-                     {
-                         JsonData jd = JsonMapper.ToObject( s.Content );
-                         int status = int.Parse( jd["status"].ToString() );
-                         if( status == 200 )
-                         {
-                             result = jd["data"];
-                         }
-                     } );
+                UD.Instance().BPReturnValueParser(false)
+                    .SetHttpWebRequest(req =>
+                    {
+                        req.ContentType = "application/x-www-form-urlencoded";
+                        req.ContentLength = bodyBytes.Length;
+                        req.GetRequestStream().Write(bodyBytes, 0, bodyBytes.Length);
+                    })
+                    .P(string.Format("{0}/auth/UploadUrl?token={1}", ossserver, token))
+                    .S(s =>
+                    {
+                        
+                        JsonData jd = JsonMapper.ToObject(s.Content);
+                        // Success needs an object reply whose "status" is 200; then "data" becomes
+                        // the result. Anything else throws, either with the server's "message" or
+                        // a fixed text, and the catch below turns that into the "errormessage"
+                        // object.
+                        if (jd != null && jd.inst_object != null && jd.inst_object.ContainsKey("status") && 200 == int.Parse(jd["status"].ToString()))
+                        {
+                            result = jd["data"];
+                        }
+                        else
+                        {
+                            if (jd != null && jd.inst_object != null && jd.inst_object.ContainsKey("message"))
+                            {
+                                throw new Exception(jd["message"].ToString());
+                            }
+                            else
+                                throw new Exception("获取上传地址失败");
+                        }
+                    });
             }
-            catch
+            catch (Exception ex)
             {
+                // A fresh object replaces any partial result, so callers see only the
+                // "errormessage" key on failure.
+                result= new JsonData(JsonType.Object);
+                result["errormessage"] = ex.Message;
             }
+
             return result;
         }
     }
