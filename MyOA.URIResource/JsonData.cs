@@ -47,7 +47,6 @@ namespace MyOA.URIResource
         public static JsonData Empty => new JsonData(JsonType.Object);
 
         public bool IsObject => type == JsonType.Object;
-        public bool IsArray => type == JsonType.Array;
 
         public int Count => type == JsonType.Array ? inst_array.Count : type == JsonType.Object ? inst_object.Count : 0;
 
