@@ -30,20 +30,13 @@ namespace raldaTec
                 // offered afterwards.
                 System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
             }
-            // An argument other than "1", "2" or "3" opens no window and the program exits.
+            // An argument other than "1" opens no window and the program exits. Form2 and Form3 are
+            // held by no part, so their cases are left out.
             if (args.Length > 0)
             {
                 if (args[0].Equals("1"))
                 {
                     Application.Run(new Form1());
-                }
-                else if (args[0].Equals("2"))
-                {
-                    Application.Run(new Form2());
-                }
-                else if (args[0].Equals("3"))
-                {
-                    Application.Run(new Form3());
                 }
             }
             else
@@ -60,14 +53,6 @@ namespace raldaTec
                 if (t == "1")
                 {
                     Application.Run(new Form1());
-                }
-                if (t == "2")
-                {
-                    Application.Run(new Form2());
-                }
-                else if (t == "3")
-                {
-                    Application.Run(new Form3());
                 }
             }
         }
