@@ -132,6 +132,40 @@ namespace velmeVik
         }
 
         /// <summary>
+        /// 上传内存文件（含meta参数）
+        /// </summary>
+        /// <param name="fileBytes">文件内容</param>
+        /// <param name="url">上传URL地址</param>
+        /// <param name="md5">32位小写的base64编码md5值</param>
+        /// <param name="type">content-type</param>
+        /// <param name="meta">文件meta JsonData</param>
+        /// <returns>空字符串表示上传成功，否则为出错信息</returns>
+        public static string Upload( byte[] fileBytes,string url,string md5,string type,JsonData meta )
+        {
+            string result = string.Empty;
+            NameValueCollection nc = ConventToNC( meta );
+            try
+            {
+                UD.Instance().BPReturnValueParser( false ).Setmethod( "put" ).SetHttpWebRequest( delegate ( System.Net.HttpWebRequest req )
+                {
+                    foreach( string mk in nc.AllKeys )
+                    {
+                        req.Headers.Add( mk,GetHeadSafeString( nc[mk] ) );
+                    }
+                    req.ContentLength = fileBytes.Length;
+                    req.ContentType = type;
+                    req.Headers.Add( "Content-MD5",md5 );
+                    req.GetRequestStream().Write( fileBytes,0,fileBytes.Length );
+                } ).P( url );
+            }
+            catch( Exception ex )
+            {
+                result = ex.Message;
+            }
+            return result;
+        }
+
+        /// <summary>
         /// appendOss文件
         /// </summary>
         /// <param name="ossKey">OSSKEY</param>
@@ -474,5 +508,9 @@ namespace velmeVik
         public string Path { get; set; } = string.Empty;
         public string Meta { get; set; } = string.Empty;
         public string File { get; set; } = string.Empty;
+        public string Name { get; set; } = string.Empty;
+        /// <summary>文件内容，只在本机上传时用，不随上传地址请求发出</summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public byte[] Buffer { get; set; }
     }
 }
