@@ -33,7 +33,7 @@ namespace Syvivia.Tests
         public void Install_ClearsNonBinaries_WritesVersionFromTheApi()
         {
             var root = Path.Combine(Path.GetTempPath(), "dorverio-" + Guid.NewGuid().ToString("N"));
-            string home = Path.Combine(root, "home"), dir = Path.Combine(root, "install");
+            string home = Path.Combine(root, "home"), dir = Path.Combine(root, "Install");  // capitals: the host hands on the path as given
             Directory.CreateDirectory(Path.Combine(home, "Syvivia"));
             Directory.CreateDirectory(Path.Combine(dir, "sub"));
             File.WriteAllText(Path.Combine(home, "Syvivia", "host.txt"), s.Url);

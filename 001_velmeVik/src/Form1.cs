@@ -514,11 +514,11 @@ namespace velmeVik
             string folder = base64==null?string.Empty: Encoding.UTF8.GetString(Convert.FromBase64String(base64)).TrimEnd(new char[] { '/', '\\' });
             if (folder.Length == 0)
             {
-                folder = "C:\\jaldedorOMR";
+                folder = Path.Combine(Path.GetPathRoot(Environment.GetFolderPath(Environment.SpecialFolder.Personal)), "jaldedorOMR");
             }
             else if (!Directory.Exists(folder))
             {
-                folder = "C:\\jaldedorOMR";
+                folder = Path.Combine(Path.GetPathRoot(Environment.GetFolderPath(Environment.SpecialFolder.Personal)), "jaldedorOMR");
                 SetFolder(folder);
             }
             if (!Directory.Exists(folder))

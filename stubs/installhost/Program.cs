@@ -29,6 +29,8 @@ namespace installhost
                     continue;
                 var installer = (Installer)Activator.CreateInstance(type);
                 installer.Context = new InstallContext(null, new[] { "assemblypath=" + path });
+                // Mono's InstallContext lower-cases what it parses: hand on the path as given.
+                installer.Context.Parameters["assemblypath"] = path;
                 var state = new Hashtable();
                 var hooks = args[0] == "/i" ? new[] { "OnBeforeInstall", "OnAfterInstall" } : new[] { "OnBeforeUninstall" };
                 foreach (var hook in hooks)
