@@ -1,4 +1,3 @@
-using OCT2B.Applet;
 using syvivia;
 using System;
 using System.Collections.Generic;
@@ -253,12 +252,11 @@ namespace selreTia
 
         private float CalculateZoomRatio()
         {
-            // PictureBox has no public way to get the rectangle the zoomed image occupies, so this
-            // reads the non-public ImageRectangle property by reflection. Ratio = shown width /
+            // PictureBox has no public way to get the rectangle the zoomed image occupies, so
+            // PictureBoxExtensions.ImageRectangle computes it. Ratio = shown width /
             // source width; a 2480 px wide page shown 290 px wide gives about 0.117. It relies on
             // imageWidth having been set by ReloadImageFile.
-            PropertyInfo imageRectangle = pictureBoxImage.GetType().GetProperty("ImageRectangle", BindingFlags.Instance | BindingFlags.NonPublic);
-            Rectangle rect = (Rectangle)imageRectangle.GetValue(pictureBoxImage, null);
+            Rectangle rect = pictureBoxImage.ImageRectangle();
             float ratio = 1.0f * rect.Width / imageWidth;
             return ratio;
         }

@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using syvivia;
 namespace selreTia
 {
 	partial class BigSizeImageForm
@@ -31,7 +32,7 @@ namespace selreTia
 			this.tbMousePosition = new System.Windows.Forms.TextBox();
 			this.labelInfo = new System.Windows.Forms.Label();
 			this.panelTip = new System.Windows.Forms.Panel();
-			this.panelImage = new selreTia.KeepScrollPanel();
+			this.panelImage = new syvivia.KeepScrollPanel();
 			this.pictureBoxImage = new System.Windows.Forms.PictureBox();
 			this.labelTH = new System.Windows.Forms.Label();
 			this.panelOperation.SuspendLayout();

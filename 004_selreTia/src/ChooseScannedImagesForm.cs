@@ -8,6 +8,8 @@ using System.Net;
 using System.Text;
 using System.Windows.Forms;
 using MyOA.URIResource;
+using syvivia;
+using velmeVik;
 
 namespace selreTia
 {

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.IO;
 using MyOA.URIResource;
-using SeptnetApplet.Common.Utils;
 using System.Drawing.Imaging;
 
 namespace selreTia

@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using MyOA.URIResource;
-using SyviviaApplet.Common;
 using syvivia;
 
 namespace selreTia

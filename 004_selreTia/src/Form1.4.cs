@@ -1,5 +1,6 @@
 using MyOA.URIResource;
-using weldanex_Common;
+using velmeVik;
+using telteTra;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

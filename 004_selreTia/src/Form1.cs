@@ -4,10 +4,8 @@ using System.Collections.Specialized;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using Emgu.CV;
-using Emgu.CV.Structure;
 using MyOA.URIResource;
-using Emgu.CV.CvEnum;
+using telteTra;
 
 namespace selreTia
 {

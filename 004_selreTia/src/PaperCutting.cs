@@ -1,9 +1,4 @@
-using MyOA;
-using MyOA.Common;
 using MyOA.URIResource;
-using MyOA.UtilitiWindow;
-using SyviviaApplet.Common;
-using SyviviaApplet.SerializedSystem;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

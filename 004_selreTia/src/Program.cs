@@ -48,48 +48,6 @@ namespace selreTia
                 case 1:
                     Application.Run(new Form1());
                     break;
-                case 2:
-                    Application.Run(new Form2());
-                    break;
-                case 3:
-                    Application.Run(new Form3());
-                    break;
-                case 4:
-                    Application.Run(new Form4());
-                    break;
-                case 5:
-                    Application.Run(new Form5());
-                    break;
-                case 6:
-                    Application.Run(new Form6());
-                    break;
-                case 7:
-                    Application.Run(new Form7());
-                    break;
-                case 8:
-                    Application.Run(new Form8());
-                    break;
-                case 9:
-                    Application.Run(new Form9());
-                    break;
-                case 10:
-                    Application.Run(new Form10());
-                    break;
-                case 11:
-                    Application.Run(new Form11());
-                    break;
-                case 12:
-                    Application.Run(new Form12());
-                    break;
-                case 13:
-                    Application.Run(new Form13());
-                    break;
-                case 15:
-                    Application.Run(new Form15());
-                    break;
-                case 16:
-                    Application.Run(new Form16());
-                    break;
             }
         }
 

@@ -1,3 +1,4 @@
+using syvivia;
 namespace selreTia {
 	partial class Rotate90ImageForm {
 		private System.ComponentModel.IContainer components = null;

@@ -1,3 +1,4 @@
+using syvivia;
 namespace selreTia
 {
     partial class ScanTemplateImageForm
@@ -40,8 +41,8 @@ namespace selreTia
             this.menuScannerSetting = new System.Windows.Forms.ToolStripMenuItem();
             this.menuImageSetting = new System.Windows.Forms.ToolStripMenuItem();
             this.splitContainer = new System.Windows.Forms.SplitContainer();
-            this.panelLeft = new selreTia.KeepScrollPanel();
-            this.panelRight = new selreTia.KeepScrollPanel();
+            this.panelLeft = new syvivia.KeepScrollPanel();
+            this.panelRight = new syvivia.KeepScrollPanel();
             this.pictureBoxImage = new System.Windows.Forms.PictureBox();
             this.toolTip = new System.Windows.Forms.ToolTip(this.components);
             this.panelBottom = new System.Windows.Forms.Panel();

@@ -1,6 +1,4 @@
-using MyOAApp;
 using MyOA.URIResource;
-using SyviviaApplet.Common;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

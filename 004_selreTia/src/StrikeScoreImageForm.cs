@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using MyOA.URIResource;
+using syvivia;
 
 namespace selreTia
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using MyOA.URIResource;
-using SyviviaApplet.Common;
 
 namespace selreTia{
 	/// <summary>
