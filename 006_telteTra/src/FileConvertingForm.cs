@@ -893,4 +893,21 @@ namespace telteTra
         }
 
     }
+
+    // 图像转换线程的参数：选中的图像文件、第三方扫描的DPI、版面（下拉框序号）、方向和扫描时间
+    public class FileConverRunning
+    {
+        public List<string> files;
+        public int dpi;
+        public int side;
+        public int direction;
+        public string scanningTime;
+    }
+
+    // 图像转换线程的结果：已转换的图像文件，是否被取消
+    public class FileConvertEnd
+    {
+        public List<string> files;
+        public bool cancel;
+    }
 }

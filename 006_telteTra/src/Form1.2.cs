@@ -15,13 +15,12 @@ using System.Management;
 using log4net;
 using System.Security.Principal;
 using System.Web;
+using velmeVik;
 
 namespace telteTra
 {
     public partial class Form1 : Form, IMessageFilter, IAppletForm
     {
-        private static readonly ILog logger = LogManager.GetLogger(System.Reflection.MethodInfo.GetCurrentMethod().DeclaringType);
-
         /// <summary>
         /// Deletes every JPEG that has an error marker file, together with the marker itself. It
         /// does nothing while no error image is shown.
@@ -53,6 +52,103 @@ namespace telteTra
             }
             this.ShowCurrentImage();
             logger.Info("\t界面操作@linkDeleteAllErrorImages_LinkClicked");
+        }
+
+        /// <summary>
+        /// Deletes every JPEG that is waiting for upload and has no error marker file.
+        /// </summary>
+        private void linkDeleteAllImages_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) {
+            if (this.pictureBoxImage.Image == null) return;
+            if (MessageBox.Show("确定删除所有图像吗？", "Syvivia", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+                return;
+
+            foreach (string fileName in this.GetImageFiles()) {
+                if (!File.Exists(this.GetErrorFilename(fileName))) {
+                    File.Delete(fileName);
+                }
+            }
+            this.ShowCurrentImage();
+            logger.Info("\t界面操作@linkDeleteAllImages_LinkClicked");
+        }
+
+        /// <summary>
+        /// Deletes the image shown in the preview box (index2 among the images without error
+        /// marker file).
+        /// </summary>
+        private void linkDeleteCurrentImage_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) {
+            string[] imageFiles = Array.FindAll(this.GetImageFiles(), f => !File.Exists(this.GetErrorFilename(f)));
+            if (this.pictureBoxImage.Image == null || this.index2 < 0 || this.index2 >= imageFiles.Length) return;
+            string fileName = imageFiles[this.index2];
+            if (MessageBox.Show("确定删除当前图像 " + Path.GetFileName(fileName) + " 吗？", "Syvivia", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+                return;
+
+            File.Delete(fileName);
+            this.ShowCurrentImage();
+            logger.Info("\t界面操作@linkDeleteCurrentImage_LinkClicked@" + Path.GetFileName(fileName));
+        }
+
+        /// <summary>
+        /// Deletes the error image shown (index1 among the images with an error marker file),
+        /// together with its marker.
+        /// </summary>
+        private void linkDeleteCurrentErrorImage_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) {
+            string[] errorFiles = Array.FindAll(this.GetImageFiles(), f => File.Exists(this.GetErrorFilename(f)));
+            if (this.pictureBoxErrorImage.Image == null || this.index1 < 0 || this.index1 >= errorFiles.Length) return;
+            string fileName = errorFiles[this.index1];
+            if (MessageBox.Show("确定删除当前异常图像 " + Path.GetFileName(fileName) + " 吗？", "Syvivia", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+                return;
+
+            File.Delete(fileName);
+            File.Delete(this.GetErrorFilename(fileName));
+            this.ShowCurrentImage();
+            logger.Info("\t界面操作@linkDeleteCurrentErrorImage_LinkClicked@" + Path.GetFileName(fileName));
+        }
+
+        // 扫描：送纸器中的全部答题卡
+        private void panelScanning_Click(object sender, EventArgs e) {
+            this.Scanning(this.panelScanning.Name, false);
+        }
+
+        // 单张扫描：只扫一张答题卡（单面一幅，双面两幅）
+        private void panelScanningSingle_Click(object sender, EventArgs e) {
+            this.Scanning(this.panelScanningSingle.Name, true);
+        }
+
+        // 预扫描：先扫一张答题卡，查看图像是否合适
+        private void panelPrescanning_Click(object sender, EventArgs e) {
+            this.Scanning(this.panelPrescanning.Name, true);
+        }
+
+        /// <summary>
+        /// Opens the scanner with the session's settings and starts the transfer. The images go
+        /// to twainFolder as {fileTag}_{batch}_{nnnn}[_A|_B]; the batch is the server time now.
+        /// </summary>
+        private void Scanning(string name, bool isSingleScanning) {
+            string message = this.CheckLoginStatus(name);
+            if (message.Length > 0) {
+                MessageBox.Show(message, "Syvivia", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
+            try {
+                DateTime startTime = this.serverTime.AddSeconds(this.secondsElapsed);
+                bool result = this.twain.Initialize(this.Handle, this.twainFolder, this.fileTag, startTime.ToString("yyyyMMddHHmmss"),
+                    this.dpi, this.side, this.color, this.doubleFeedDetection, this.brightness, this.contrast, isSingleScanning);
+                if (result) {
+                    this.scannerName = this.twain.GetScannerName();
+                    this.scannerSN = this.twain.GetScannerSN();
+                    this.LogScaningInfo(startTime);
+                    this.twain.Acquire();
+                } else {
+                    this.twain.Finish();
+                }
+                logger.Info(string.Format("\t界面操作@{0}@{1}", name, result));
+            } catch (Exception exc) {
+                // The end message enables the form again, since the start message may already
+                // have disabled it.
+                this.twain.Finish();
+                syvivia.WinAPI.PostMessage(this.Handle, 0x700D, IntPtr.Zero, IntPtr.Zero);
+                MessageBox.Show("扫描驱动初始化出错=>" + exc.Message, "Syvivia", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            }
         }
 
         private void linkStartUpload_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) {

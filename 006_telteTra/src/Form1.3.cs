@@ -13,6 +13,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Web;
 using System.Windows.Forms;
+using velmeVik;
 
 namespace telteTra
 {
@@ -155,8 +156,8 @@ namespace telteTra
                 form.Close();
             }
 
-            var filename = Path.Combine(septnetPath, "teltetra.txt");
-            // Writes "1" to teltetra.txt in the septnet folder as a marker that the window closed.
+            var filename = Path.Combine(syviviaPath, "teltetra.txt");
+            // Writes "1" to teltetra.txt in the Syvivia folder as a marker that the window closed.
             File.WriteAllText(filename, "1");
 
             if (autoExecute && showAutoLabel)
@@ -597,10 +598,10 @@ $"1、请在【ISR系列扫描仪配置程序】对话框中按照【扫描模�
 
         private string GetErrorFilename(string filename)
         {
-            // Takes the file name after the last backslash and drops its extension, keeping the
-            // .err file name in step with the image. For example, C:\x\sn_A_1_5.jpg gives
+            // Takes the file name after the last backslash or slash and drops its extension, keeping
+            // the .err file name in step with the image. For example, C:\x\sn_A_1_5.jpg gives
             // errorFolder\sn_A_1_5.err. The name must contain a '.'; otherwise Substring throws.
-            string shortname = filename.Substring(filename.LastIndexOf('\\') + 1);
+            string shortname = filename.Substring(filename.LastIndexOfAny(new[] { '\\', '/' }) + 1);
             shortname = shortname.Substring(0, shortname.LastIndexOf('.'));
             var errorFilename = Path.Combine(errorFolder, shortname + ".err");
             return errorFilename;

@@ -3,13 +3,12 @@ using SeptnetApplet.Common;
 using System;
 using System.IO;
 using System.Windows.Forms;
+using velmeVik;
 
 namespace telteTra
 {
     public partial class Form1 : Form, IMessageFilter, IAppletForm
     {
-        private static readonly log4net.ILog logger;
-
         #region 入口
 
         #region 菜单
@@ -51,7 +50,7 @@ namespace telteTra
             if (frm.FileCount == 0)
                 return;
 
-            JsonData jsonInfo = new JsonData(MyOA.URIResource.JsonType.JsonObject);
+            JsonData jsonInfo = new JsonData(MyOA.URIResource.JsonType.Object);
             jsonInfo["ru"] = tenantID;
             jsonInfo["examguid"] = examplanGuid;
             jsonInfo["km"] = km;
@@ -83,6 +82,25 @@ namespace telteTra
 
             totalImageCount += frm.FileCount;
             logger.Info($"	第三方扫描@This:{this.Handle.ToString("x8")}@图像数量@{frm.FileCount}");
+        }
+
+        // 扫描参数：本次扫描的DPI、版面、色彩和服务器当前时间
+        private void GetScannerSetting(out int dpi, out int side, out int color, out DateTime serverTime)
+        {
+            dpi = this.dpi;
+            side = this.side;
+            color = this.color;
+            serverTime = this.serverTime.AddSeconds(this.secondsElapsed);
+        }
+
+        // 登录检查：用登录凭据申请上传授权，空字符串表示凭据有效，否则为提示信息
+        private string CheckLoginStatus(string name)
+        {
+            JsonData data = OSSOperation.GetUploadAddress(new System.Collections.Generic.List<UploadUrlInput>(), ossserver, ticket);
+            if (!data.inst_object.ContainsKey("errormessage"))
+                return string.Empty;
+            logger.Info($"	登录检查@This:{this.Handle.ToString("x8")}@{name}@{data["errormessage"]}");
+            return $"您的帐号 {userCode} 登录检查出错=>{data["errormessage"]}，请重新登录网站，再启动扫描程序";
         }
 
         // 上传备份文件

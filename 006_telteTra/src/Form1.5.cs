@@ -4,7 +4,6 @@ using System.Collections.Concurrent;
 using System.Timers;
 using System.Windows.Forms;
 using SyviviaApplet.Common;
-using SyviviaMessage;
 
 namespace telteTra
 {

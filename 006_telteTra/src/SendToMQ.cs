@@ -5,9 +5,9 @@ namespace telteTra
     /// </summary>
     public class SendToMQ
     {
-        public string EntryCode { get; set; } = "";
+        public string ru { get; set; } = "";
         public string examguid { get; set; } = "";
-        public string Subject { get; set; } = "";
+        public string km { get; set; } = "";
         public string file { get; set; } = "";
     }
 }

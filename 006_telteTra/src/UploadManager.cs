@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using System.Threading;
+using velmeVik;
 
 namespace telteTra
 {
@@ -141,7 +142,7 @@ namespace telteTra
             int n = ossServerUrl.IndexOf("://") + 3;
             host = ossServerUrl.Substring(n);
             n = host.IndexOf('/');
-            return PROXY_OSS_SERVER_HOST + host.Substring(n);
+            return HostSetting.Apply(PROXY_OSS_SERVER_HOST) + host.Substring(n);
         }
 
         private UploadResult UploadUseSyvivia(UploadUrlInput input, string file)
