@@ -206,8 +206,17 @@ namespace selreTia
             //保存config配置到Config文件夹中
             string cfgp = Path.Combine(syviviaPath, "config.txt");
             File.WriteAllText(cfgp, str, Encoding.UTF8);
+            LoadConfig(str);
+        }
+
+        /// <summary>
+        /// Loads the exam and subject of a config (config.txt's JSON): downloads its sheet image and
+        /// builds lines, settings and labels from it. The form's Load and the subject switch both run it.
+        /// </summary>
+        private void LoadConfig(string str)
+        {
             JsonData json = JsonMapper.ToObject(str);
-            data = OSSOperation.Download(json["imageUrl"].ToString());
+            byte[] data = OSSOperation.Download(json["imageUrl"].ToString());
             if (data.Length == 0)
             {
                 Utils.ShowMessage("无法加载图像，可能图像URL凭据已经过期，请重新登录网站！");
@@ -231,7 +240,7 @@ namespace selreTia
             splitLines.Clear();
             thflcounts.Clear();
             focusedIndex = -1;
-            pictureBoxImage.Image.Dispose();
+            pictureBoxImage.Image?.Dispose();
             pictureBoxImage.Image = null;
             isModified = false;
             currentScalerIndex = 5;
@@ -248,13 +257,13 @@ namespace selreTia
             {
                 ossserver = json["ossserver"].ToString();
                 ossserver = ossserver.Trim('/');
-                if (!ossserver.StartsWith("https://")) ossserver = string.Concat("https://", ossserver);
+                if (!ossserver.StartsWith("https://") && !ossserver.StartsWith("http://")) ossserver = string.Concat("https://", ossserver);
             }
             if (json.inst_object.ContainsKey("Host"))
             {
                 host = json["Host"].ToString();
                 host = host.Trim('/');
-                if (!host.StartsWith("https://")) host = string.Concat("https://", host);
+                if (!host.StartsWith("https://") && !host.StartsWith("http://")) host = string.Concat("https://", host);
             }
             splitLines = JsonMapper.ParseFromJsonData<List<int>>(json["splitLines"]);
 
