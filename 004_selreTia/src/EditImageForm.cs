@@ -65,13 +65,9 @@ namespace selreTia
 
         private Rectangle getActualImageRegion()
         {
-            // ImageRectangle is a non-public PictureBox property giving the area the image
-            // actually occupies inside the control. Zoom letterboxes the image, so all scaling
+            // ImageRectangle (PictureBoxExtensions) gives the area the image actually occupies inside the control. Zoom letterboxes the image, so all scaling
             // must use this area rather than the control size.
-            PropertyInfo pi = pictureBoxImage.GetType().GetProperty("ImageRectangle",
-                    BindingFlags.Instance | BindingFlags.NonPublic
-                );
-            Rectangle ar = (Rectangle)pi.GetValue(pictureBoxImage, null);
+            Rectangle ar = pictureBoxImage.ImageRectangle();
             return ar;
         }
 

@@ -216,10 +216,9 @@ namespace selreTia
 
         private float CalculateZoomRatio()
         {
-            // PictureBox keeps the rectangle the zoomed image is drawn in in a non-public
-            // property, so it is read by reflection. attachment.Width must be non-zero.
-            PropertyInfo p1 = pictureBoxImage.GetType().GetProperty("ImageRectangle", BindingFlags.NonPublic | BindingFlags.Instance);
-            Rectangle r1 = (Rectangle)p1.GetValue(pictureBoxImage, null);
+            // The rectangle the zoomed image is drawn in (PictureBoxExtensions.ImageRectangle).
+            // attachment.Width must be non-zero.
+            Rectangle r1 = pictureBoxImage.ImageRectangle();
             float ZoomRatio = 1.0f * r1.Width / attachment.Width;
             return ZoomRatio;
         }

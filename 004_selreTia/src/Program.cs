@@ -48,6 +48,12 @@ namespace selreTia
                 case 1:
                     Application.Run(new Form1());
                     break;
+                case 2:
+                    Application.Run(new Form2());
+                    break;
+                case 3:
+                    Application.Run(new Form3());
+                    break;
             }
         }
 
