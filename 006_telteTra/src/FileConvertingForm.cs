@@ -1,6 +1,7 @@
 using log4net;
 using log4net.Config;
 using MyOA.URIResource;
+using selreTia;
 using syvivia;
 using System;
 using System.Collections.Generic;

@@ -15,6 +15,7 @@ using System.Management;
 using log4net;
 using System.Security.Principal;
 using System.Web;
+using selreTia;
 using velmeVik;
 
 namespace telteTra

@@ -1,5 +1,5 @@
 using MyOA.URIResource;
-using SeptnetApplet.Common;
+using SyviviaApplet.Common;
 using System;
 using System.IO;
 using System.Windows.Forms;

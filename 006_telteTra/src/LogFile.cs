@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.Text;
 using System.IO;
+using selreTia;
 using velmeVik;
 
 namespace telteTra
