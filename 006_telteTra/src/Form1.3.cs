@@ -2,6 +2,8 @@ using log4net;
 using log4net.Config;
 using log4net.Repository;
 using MyOA.URIResource;
+using selreTia;
+using SyviviaApplet.Common;
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -17,7 +19,7 @@ using velmeVik;
 
 namespace telteTra
 {
-    public partial class Form1 : System.Windows.Forms.Form, IMessageFilter, SeptnetApplet.Common.IAppletForm
+    public partial class Form1 : System.Windows.Forms.Form, IMessageFilter, SyviviaApplet.Common.IAppletForm
     {
         private void Form1_FormClosing(object sender, FormClosingEventArgs e)
         {
@@ -495,7 +497,7 @@ $"1、请在【ISR系列扫描仪配置程序】对话框中按照【扫描模�
                         // Only the .err file name is built from f.Name here; the text shown is
                         // what TextHelper.GetErrorDesc returns for that name.
                         string errorfilename = GetErrorFilename(f.Name);
-                        string errorMessage = SeptnetApplet.Common.TextHelper.GetErrorDesc(errorfilename);
+                        string errorMessage = SyviviaApplet.Common.TextHelper.GetErrorDesc(errorfilename);
 
                         if (errorMessage.Length == 0)
                         {
@@ -821,7 +823,7 @@ $"1、请在【ISR系列扫描仪配置程序】对话框中按照【扫描模�
 
             // The config object key is built from the tenant, the chosen exam and subject, and the
             // user, so each combination has its own config file.
-            var keys = new List<string> { "septnet/appletconfig/telteTra_1_" + tenantID + "_" + form.ExamGuid + "_" + form.Km + "_"+userCode+".json" };
+            var keys = new List<string> { "syvivia/appletconfig/telteTra_1_" + tenantID + "_" + form.ExamGuid + "_" + form.Km + "_"+userCode+".json" };
             var files = OSSOperation.GetDownloadAddress(keys, ossserver, ticket);
             if (files.Count == 0)
             {
@@ -838,7 +840,7 @@ $"1、请在【ISR系列扫描仪配置程序】对话框中按照【扫描模�
                 return;
             }
 
-            var configPathTxt = Path.Combine(septnetPath, "config.txt");
+            var configPathTxt = Path.Combine(syviviaPath, "config.txt");
             // The downloaded config is saved locally before it is parsed.
             File.WriteAllText(configPathTxt, data1, Encoding.UTF8);
 

@@ -146,7 +146,6 @@ namespace telteTra
             }
         }
 
-        private static readonly ILog logger = LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
         private int logmax = 10;
         private int logidx = 0;
         private List<string> loglines = new List<string>();
@@ -415,9 +414,9 @@ namespace telteTra
 
             this.ip = param["IP"].ToString().Trim();
             this.host = param["Host"].ToString().Trim('/');
-            if (!this.host.StartsWith("https://")) this.host = "https://" + this.host;
+            if (!this.host.StartsWith("https://") && !this.host.StartsWith("http://")) this.host = "https://" + this.host;
             this.ossserver = param.inst_object.ContainsKey("ossserver") ? param["ossserver"].ToString().Trim('/') : param["OssServer"].ToString().Trim('/');
-            if (!this.ossserver.StartsWith("https://")) this.ossserver = "https://" + this.ossserver;
+            if (!this.ossserver.StartsWith("https://") && !this.ossserver.StartsWith("http://")) this.ossserver = "https://" + this.ossserver;
 
             //本地时间
             DateTime serverDt = DateTime.Now;
@@ -837,9 +836,10 @@ namespace telteTra
             }
 
             //检查盘符合法性
-            DriveInfo drive = new DriveInfo(this.imageFolder.Substring(0, 2));
-            string drive2 = drive.Name.Substring(0, 1).ToUpper();
-            if (!Directory.Exists(drive.Name))
+            // 按路径根在本机磁盘中查找：Mono 的 new DriveInfo 对不存在的盘符（如 Linux 上的 C:）抛出异常
+            DriveInfo drive = DriveInfo.GetDrives().FirstOrDefault(d => d.Name.Equals(Path.GetPathRoot(this.imageFolder), StringComparison.OrdinalIgnoreCase));
+            string drive2 = this.imageFolder.Substring(0, 1).ToUpper();
+            if (drive == null || !Directory.Exists(drive.Name))
             {
                 MessageBox.Show($"您的电脑无{drive2}盘，请鼠标右键点击右下角“阅卷小程序监控”图标，在“高级设置”菜单中设置图像文件夹！", "Syvivia", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 this.Close();
