@@ -6,6 +6,9 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 
+// The tests hand the scanning chain DIBs through Twain's kernel32 Global* imports.
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("tests")]
+
 namespace telteTra
 {
     static class Program
