@@ -227,10 +227,10 @@ namespace stubs
                     result["autojob"] = exam.inst_object.ContainsKey("autojob") && bool.Parse(exam["autojob"].ToString());
                     break;
                 case "PaperScan/GetScanInfo":
-                    // 未识别：已上传的本科目图像数；异常数：本科目的 err 报告数
+                    // 未识别：已上传的本科目图像数；异常数：本科目的出错报告数（fileerror/{日期}/{错误码或 other}/{ru}_{examguid}/sn_{km}_*.json）
                     List<string> keys = Keys();
                     result["paperCount"] = keys.Count(k => Regex.IsMatch(k, "/" + Regex.Escape(examguid + "/sn_" + km + "_") + "[^/]*\\.jpg$"));
-                    result["errPaperCount"] = keys.Count(k => Regex.IsMatch(k, "/fileerror/[^/]+/err/[^/]*_" + Regex.Escape(examguid + "/sn_" + km + "_")));
+                    result["errPaperCount"] = keys.Count(k => Regex.IsMatch(k, "/fileerror/[^/]+/[^/]+/[^/]*_" + Regex.Escape(examguid + "/sn_" + km + "_")));
                     break;
                 case "TemplateImage/GetScannedImageList":
                 case "TemplateImage/GetResponseImageList":
