@@ -192,7 +192,7 @@ namespace selreTia
                 // The image is created from a stream that is disposed right after. It relies on
                 // GDI+ having read the buffer, because Image.FromStream normally expects its
                 // stream to stay open.
-                pictureBoxImage.Image = Image.FromStream(ms);
+                pictureBoxImage.Image = new Bitmap(Image.FromStream(ms));  // a 32bpp copy: Mono's PictureBox does not draw the JPEG's 24bpp image
             }
             // Lines are repaired against the control size only after the new image is set, which
             // is what updates that size.

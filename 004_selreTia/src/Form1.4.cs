@@ -286,13 +286,14 @@ namespace selreTia
             {
                 //这里不是真实大小，只是为了避免图像矩阵发生变化
                 Bitmap bitmap = new Bitmap(img.Width - 100, img.Height - 50);
+                bitmap.SetResolution(img.HorizontalResolution, img.VerticalResolution);
                 Graphics gs = Graphics.FromImage(bitmap);
                 gs.DrawImage(img, new Rectangle(0, 0, bitmap.Width, bitmap.Height),
                   new Rectangle(100, 50, bitmap.Width, bitmap.Height), GraphicsUnit.Pixel);
                 using (MemoryStream mt = new MemoryStream())
                 {
                     bitmap.Save(mt, ImageFormat.Jpeg);
-                    backupImage = mt.ToArray();
+                    backupImage = OMRUtils.ImageToBuffer(bitmap);  // JPEG with its DPI: under Mono a new Bitmap has none and Save writes none, and a 0-DPI sheet is not drawn
                     pictureBoxImage.Image = Image.FromStream(mt);
                 }
                 gs.Dispose();

@@ -122,14 +122,14 @@ namespace selreTia
             // labelUserInfo
             // 
             this.labelUserInfo.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.labelUserInfo.AutoSize = true;
             this.labelUserInfo.Font = new System.Drawing.Font("宋体", 12F);
             this.labelUserInfo.ForeColor = System.Drawing.Color.White;
-            this.labelUserInfo.Location = new System.Drawing.Point(884, 12);
+            this.labelUserInfo.Location = new System.Drawing.Point(1000, 12);
             this.labelUserInfo.Name = "labelUserInfo";
-            this.labelUserInfo.Size = new System.Drawing.Size(288, 16);
+            this.labelUserInfo.Size = new System.Drawing.Size(40, 16);
             this.labelUserInfo.TabIndex = 4;
             this.labelUserInfo.Text = "用户";
-            this.labelUserInfo.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
             // panelTool
             // 
@@ -149,7 +149,7 @@ namespace selreTia
             this.panelTool.Dock = System.Windows.Forms.DockStyle.Top;
             this.panelTool.Location = new System.Drawing.Point(0, 40);
             this.panelTool.Name = "panelTool";
-            this.panelTool.Size = new System.Drawing.Size(1184, 56);
+            this.panelTool.Size = new System.Drawing.Size(1184, 60);
             this.panelTool.TabIndex = 1;
             // 
             // pictureBoxSave
@@ -168,7 +168,7 @@ namespace selreTia
             // 
             this.labelSave.Location = new System.Drawing.Point(16, 36);
             this.labelSave.Name = "labelSave";
-            this.labelSave.Size = new System.Drawing.Size(56, 16);
+            this.labelSave.Size = new System.Drawing.Size(56, 20);
             this.labelSave.TabIndex = 1;
             this.labelSave.Text = "保存";
             this.labelSave.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
@@ -189,7 +189,7 @@ namespace selreTia
             // 
             this.labelClear.Location = new System.Drawing.Point(88, 36);
             this.labelClear.Name = "labelClear";
-            this.labelClear.Size = new System.Drawing.Size(56, 16);
+            this.labelClear.Size = new System.Drawing.Size(56, 20);
             this.labelClear.TabIndex = 3;
             this.labelClear.Text = "清除";
             this.labelClear.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
@@ -210,7 +210,7 @@ namespace selreTia
             // 
             this.labelPreview.Location = new System.Drawing.Point(160, 36);
             this.labelPreview.Name = "labelPreview";
-            this.labelPreview.Size = new System.Drawing.Size(56, 16);
+            this.labelPreview.Size = new System.Drawing.Size(56, 20);
             this.labelPreview.TabIndex = 5;
             this.labelPreview.Text = "预览";
             this.labelPreview.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
@@ -231,7 +231,7 @@ namespace selreTia
             // 
             this.labelAutoCutting.Location = new System.Drawing.Point(224, 36);
             this.labelAutoCutting.Name = "labelAutoCutting";
-            this.labelAutoCutting.Size = new System.Drawing.Size(72, 16);
+            this.labelAutoCutting.Size = new System.Drawing.Size(72, 20);
             this.labelAutoCutting.TabIndex = 7;
             this.labelAutoCutting.Text = "智能切割";
             this.labelAutoCutting.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
@@ -252,7 +252,7 @@ namespace selreTia
             // 
             this.labelClassfy.Location = new System.Drawing.Point(304, 36);
             this.labelClassfy.Name = "labelClassfy";
-            this.labelClassfy.Size = new System.Drawing.Size(56, 16);
+            this.labelClassfy.Size = new System.Drawing.Size(56, 20);
             this.labelClassfy.TabIndex = 9;
             this.labelClassfy.Text = "分类";
             this.labelClassfy.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
@@ -277,7 +277,7 @@ namespace selreTia
             this.btnRatio.Size = new System.Drawing.Size(60, 30);
             this.btnRatio.TabIndex = 11;
             this.btnRatio.Tag = "zoom100";
-            this.btnRatio.Text = "100%";
+            this.btnRatio.Text = "50%";
             this.toolTip1.SetToolTip(this.btnRatio, "按100%显示");
             this.btnRatio.UseVisualStyleBackColor = true;
             this.btnRatio.Click += new System.EventHandler(this.btnZoom_Click);
@@ -300,9 +300,9 @@ namespace selreTia
             this.panelImage.BackColor = System.Drawing.Color.DarkGray;
             this.panelImage.Controls.Add(this.pictureBoxImage);
             this.panelImage.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.panelImage.Location = new System.Drawing.Point(0, 96);
+            this.panelImage.Location = new System.Drawing.Point(0, 100);
             this.panelImage.Name = "panelImage";
-            this.panelImage.Size = new System.Drawing.Size(1184, 641);
+            this.panelImage.Size = new System.Drawing.Size(1184, 637);
             this.panelImage.TabIndex = 2;
             // 
             // pictureBoxImage
