@@ -590,7 +590,9 @@ $"1、请在【ISR系列扫描仪配置程序】对话框中按照【扫描模�
                 // Only jpg files that start with the current fileTag, in the top folder, are
                 // matched. If the folder cannot be read, an empty array is returned, which the
                 // callers treat as no pending work.
-                return Directory.GetFiles(examImageFolder, string.Format("{0}_*.jpg", fileTag), SearchOption.TopDirectoryOnly);
+                string[] files = Directory.GetFiles(examImageFolder, string.Format("{0}_*.jpg", fileTag), SearchOption.TopDirectoryOnly);
+                Array.Sort(files, StringComparer.Ordinal); //Windows 按名称返回，Linux 不排序：图像按扫描顺序浏览
+                return files;
             }
             catch
             {

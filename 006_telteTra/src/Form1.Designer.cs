@@ -511,18 +511,18 @@ namespace telteTra
             this.panelViewAllTop.Controls.Add(this.pictureBoxImage);
             // panelPictureBox2Left
             this.panelPictureBox2Left.Dock = System.Windows.Forms.DockStyle.Left;
-            this.panelPictureBox2Left.Width = 60;
+            this.panelPictureBox2Left.Width = 100;
             this.panelPictureBox2Left.Name = "panelPictureBox2Left";
             this.panelPictureBox2Left.Paint += new System.Windows.Forms.PaintEventHandler(this.panelButtons_Paint);
             this.panelViewAllTop.Controls.Add(this.panelPictureBox2Left);
             // panelPictureBox2Right
             this.panelPictureBox2Right.Dock = System.Windows.Forms.DockStyle.Right;
-            this.panelPictureBox2Right.Width = 60;
+            this.panelPictureBox2Right.Width = 100;
             this.panelPictureBox2Right.Name = "panelPictureBox2Right";
             this.panelPictureBox2Right.Paint += new System.Windows.Forms.PaintEventHandler(this.panelButtons_Paint);
             this.panelViewAllTop.Controls.Add(this.panelPictureBox2Right);
             // btnPictureBox2First
-            this.btnPictureBox2First.Location = new System.Drawing.Point(8, 200);
+            this.btnPictureBox2First.Location = new System.Drawing.Point(4, 200);
             this.btnPictureBox2First.Size = new System.Drawing.Size(44, 40);
             this.btnPictureBox2First.Text = "|<";
             this.btnPictureBox2First.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
@@ -531,7 +531,7 @@ namespace telteTra
             this.btnPictureBox2First.Click += new System.EventHandler(this.btnPictureBox2First_Click);
             this.panelPictureBox2Left.Controls.Add(this.btnPictureBox2First);
             // btnPictureBox2Previous
-            this.btnPictureBox2Previous.Location = new System.Drawing.Point(8, 250);
+            this.btnPictureBox2Previous.Location = new System.Drawing.Point(52, 200);
             this.btnPictureBox2Previous.Size = new System.Drawing.Size(44, 40);
             this.btnPictureBox2Previous.Text = "<";
             this.btnPictureBox2Previous.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
@@ -540,7 +540,7 @@ namespace telteTra
             this.btnPictureBox2Previous.Click += new System.EventHandler(this.btnPictureBox2Previous_Click);
             this.panelPictureBox2Left.Controls.Add(this.btnPictureBox2Previous);
             // btnPictureBox2Next
-            this.btnPictureBox2Next.Location = new System.Drawing.Point(8, 200);
+            this.btnPictureBox2Next.Location = new System.Drawing.Point(4, 200);
             this.btnPictureBox2Next.Size = new System.Drawing.Size(44, 40);
             this.btnPictureBox2Next.Text = ">";
             this.btnPictureBox2Next.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
@@ -549,7 +549,7 @@ namespace telteTra
             this.btnPictureBox2Next.Click += new System.EventHandler(this.btnPictureBox2Next_Click);
             this.panelPictureBox2Right.Controls.Add(this.btnPictureBox2Next);
             // btnPictureBox2Last
-            this.btnPictureBox2Last.Location = new System.Drawing.Point(8, 250);
+            this.btnPictureBox2Last.Location = new System.Drawing.Point(52, 200);
             this.btnPictureBox2Last.Size = new System.Drawing.Size(44, 40);
             this.btnPictureBox2Last.Text = ">|";
             this.btnPictureBox2Last.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
@@ -610,18 +610,18 @@ namespace telteTra
             this.panelViewErrorTop.Controls.Add(this.pictureBoxErrorImage);
             // panelPictureBox1Left
             this.panelPictureBox1Left.Dock = System.Windows.Forms.DockStyle.Left;
-            this.panelPictureBox1Left.Width = 60;
+            this.panelPictureBox1Left.Width = 100;
             this.panelPictureBox1Left.Name = "panelPictureBox1Left";
             this.panelPictureBox1Left.Paint += new System.Windows.Forms.PaintEventHandler(this.panelButtons_Paint);
             this.panelViewErrorTop.Controls.Add(this.panelPictureBox1Left);
             // panelPictureBox1Right
             this.panelPictureBox1Right.Dock = System.Windows.Forms.DockStyle.Right;
-            this.panelPictureBox1Right.Width = 60;
+            this.panelPictureBox1Right.Width = 100;
             this.panelPictureBox1Right.Name = "panelPictureBox1Right";
             this.panelPictureBox1Right.Paint += new System.Windows.Forms.PaintEventHandler(this.panelButtons_Paint);
             this.panelViewErrorTop.Controls.Add(this.panelPictureBox1Right);
             // btnPictureBox1First
-            this.btnPictureBox1First.Location = new System.Drawing.Point(8, 200);
+            this.btnPictureBox1First.Location = new System.Drawing.Point(4, 200);
             this.btnPictureBox1First.Size = new System.Drawing.Size(44, 40);
             this.btnPictureBox1First.Text = "|<";
             this.btnPictureBox1First.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
@@ -630,7 +630,7 @@ namespace telteTra
             this.btnPictureBox1First.Click += new System.EventHandler(this.btnPictureBox1First_Click);
             this.panelPictureBox1Left.Controls.Add(this.btnPictureBox1First);
             // btnPictureBox1Previous
-            this.btnPictureBox1Previous.Location = new System.Drawing.Point(8, 250);
+            this.btnPictureBox1Previous.Location = new System.Drawing.Point(52, 200);
             this.btnPictureBox1Previous.Size = new System.Drawing.Size(44, 40);
             this.btnPictureBox1Previous.Text = "<";
             this.btnPictureBox1Previous.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
@@ -639,7 +639,7 @@ namespace telteTra
             this.btnPictureBox1Previous.Click += new System.EventHandler(this.btnPictureBox1Previous_Click);
             this.panelPictureBox1Left.Controls.Add(this.btnPictureBox1Previous);
             // btnPictureBox1Next
-            this.btnPictureBox1Next.Location = new System.Drawing.Point(8, 200);
+            this.btnPictureBox1Next.Location = new System.Drawing.Point(4, 200);
             this.btnPictureBox1Next.Size = new System.Drawing.Size(44, 40);
             this.btnPictureBox1Next.Text = ">";
             this.btnPictureBox1Next.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
@@ -648,7 +648,7 @@ namespace telteTra
             this.btnPictureBox1Next.Click += new System.EventHandler(this.btnPictureBox1Next_Click);
             this.panelPictureBox1Right.Controls.Add(this.btnPictureBox1Next);
             // btnPictureBox1Last
-            this.btnPictureBox1Last.Location = new System.Drawing.Point(8, 250);
+            this.btnPictureBox1Last.Location = new System.Drawing.Point(52, 200);
             this.btnPictureBox1Last.Size = new System.Drawing.Size(44, 40);
             this.btnPictureBox1Last.Text = ">|";
             this.btnPictureBox1Last.FlatStyle = System.Windows.Forms.FlatStyle.Flat;

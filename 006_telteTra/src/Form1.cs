@@ -875,12 +875,12 @@ namespace telteTra
                 }
 
                 //删除目录
-                string[] files = Directory.GetFiles(logFolder1);
+                string[] files = Directory.Exists(logFolder1) ? Directory.GetFiles(logFolder1) : new string[0]; //Linux 上没有 C 盘的默认目录
                 foreach (string file in files)
                 {
                     File.Delete(file);
                 }
-                Directory.Delete(logFolder1);
+                if (Directory.Exists(logFolder1)) Directory.Delete(logFolder1);
             }
         }
 
