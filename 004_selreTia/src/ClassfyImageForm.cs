@@ -58,7 +58,7 @@ namespace selreTia
         {
             // 窗口内的坐标相对于分类区域
             setting = JsonMapper.ParseFromJsonData<ClassfyRegionSettingF>(settingString).Offset(-parentRegion.X, -parentRegion.Y);
-            pictureBoxImage.Image = OMRUtils.BufferToImage(OMRUtils.IgnoreDPI(imageContent));
+            pictureBoxImage.Image = new Bitmap(OMRUtils.BufferToImage(imageContent));  // 32 位副本：Mono 的 PictureBox 不画 JPEG 解码的图像
             List<string> selected = new List<string>(setting.TH.Split(';'));
             for (int i = 0; i < ths.Count; i++)
             {

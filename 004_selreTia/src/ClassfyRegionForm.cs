@@ -45,7 +45,7 @@ namespace selreTia
         private void ClassfyRegionForm_Load(object sender, EventArgs e)
         {
             settings = JsonMapper.ParseFromJsonData<List<ClassfyRegionSettingF>>(classfySettingString);
-            pictureBoxImage.Image = OMRUtils.BufferToImage(OMRUtils.IgnoreDPI(imageContent));
+            pictureBoxImage.Image = new Bitmap(OMRUtils.BufferToImage(imageContent));  // 32 位副本：Mono 的 PictureBox 不画 JPEG 解码的图像
         }
 
         /// <summary>

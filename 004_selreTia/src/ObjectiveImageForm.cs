@@ -48,9 +48,9 @@ namespace selreTia
         {
             settings = JsonMapper.ParseFromJsonData<List<ObjectiveItemSettingF>>(ObjectiveItemSettingString).ConvertAll(s => s.Offset(-ParentRectangle.X, -ParentRectangle.Y));
             tbTH.Text = string.Format("题号:{0}", Thstring);
-            Image img = OMRUtils.BufferToImage(imageContent);
-            tbImageSize.Text = string.Format("图像大小：{0}×{1}", img.Width, img.Height);
-            pictureBoxImage.Image = OMRUtils.BufferToImage(OMRUtils.IgnoreDPI(imageContent));
+            // 显示 32 位副本：Mono 的 PictureBox 不画 JPEG 解码的图像
+            pictureBoxImage.Image = new Bitmap(OMRUtils.BufferToImage(imageContent));
+            tbImageSize.Text = string.Format("图像大小：{0}×{1}", pictureBoxImage.Image.Width, pictureBoxImage.Image.Height);
             // 新题组的题数默认为尚未设置的题数
             int count = Thstring.Split(';').Length - settings.Sum(s => s.ItemCount);
             nudItems.Value = Math.Max(1, Math.Min(count, (int)nudItems.Maximum));

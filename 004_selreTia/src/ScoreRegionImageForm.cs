@@ -63,9 +63,9 @@ namespace selreTia
             string engineName = engine == 1 ? "手写整型分数" : engine == 2 ? "手写整型和小数分数混合" : "手写对或错";
             List<string> counts = flcounts.ConvertAll(c => string.Format("{0}:{1}", c.fl, c.count));
             tbTH.Text = string.Format("题号:{0}，{1}识别引擎{2}", thstring, engineName, counts.Count > 0 ? "，分类给分点 " + string.Join(" ", counts.ToArray()) : "");
-            Image img = OMRUtils.BufferToImage(imageContent);
-            tbImageSize.Text = string.Format("图像大小：{0}×{1}", img.Width, img.Height);
-            pictureBoxImage.Image = OMRUtils.BufferToImage(OMRUtils.IgnoreDPI(imageContent));
+            // 显示 32 位副本：Mono 的 PictureBox 不画 JPEG 解码的图像
+            pictureBoxImage.Image = new Bitmap(OMRUtils.BufferToImage(imageContent));
+            tbImageSize.Text = string.Format("图像大小：{0}×{1}", pictureBoxImage.Image.Width, pictureBoxImage.Image.Height);
         }
 
         void pictureBoxImage_MouseDown(object sender, MouseEventArgs e)

@@ -43,7 +43,7 @@ namespace selreTia
                 float ratio = direction == 1 ? (flowPanel.ClientSize.Width - 40f) / image.Width : (flowPanel.ClientSize.Height - 40f) / image.Height;
                 ratio = Math.Min(ratio, 1.0f);
                 PictureBox box = new PictureBox();
-                box.Image = image;
+                box.Image = new Bitmap(image);
                 box.SizeMode = PictureBoxSizeMode.Zoom;
                 box.Size = new Size((int)(image.Width * ratio), (int)(image.Height * ratio));
                 box.Padding = new Padding(4);

@@ -178,7 +178,7 @@ namespace selreTia
             Image img = OMRUtils.BufferToImage(imageContent);
             tbImageSize.Text = string.Format("图像大小：{0}×{1}",img.Width,img.Height);
             byte[] imgContent = OMRUtils.IgnoreDPI(imageContent);
-            pictureBoxImage.Image = OMRUtils.BufferToImage(imgContent);
+            pictureBoxImage.Image = new Bitmap(OMRUtils.BufferToImage(imgContent));  // a 32bpp copy: Mono's PictureBox does not draw the JPEG's image
             
             // Looked up in Paint by Code matching a cell's Type.
             enumAttachments = StrikeScoreUnit.getStrikeScoreUnitDecs();
