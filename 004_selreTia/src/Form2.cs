@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using MyOA.URIResource;
-using syvivia;
 
 namespace selreTia
 {
@@ -49,7 +48,7 @@ namespace selreTia
         private Button btnChoose;
         private Button btnImageType;
         private Button btnObjective;
-        private KeepScrollPanel panelLeft;
+        private FlowLayoutPanel panelLeft;
         private FlowLayoutPanel panelRight;
         private PictureBox pictureBoxImage;
         #endregion
@@ -145,7 +144,7 @@ namespace selreTia
         private void ShowLoaders()
         {
             panelLeft.Controls.Clear();
-            for (int i = answerpapers.Count - 1; i >= 0; i--)
+            for (int i = 0; i < answerpapers.Count; i++)
             {
                 answerpapers[i].Index = templates[i].Index = i;
                 ImageLoader loader = new ImageLoader();
@@ -153,7 +152,7 @@ namespace selreTia
                 loader.PageIndex = i;
                 loader.PageCount = answerpapers.Count;
                 loader.ParentHandle = Handle;
-                loader.Dock = DockStyle.Top;
+                loader.Width = 200;
                 panelLeft.Controls.Add(loader);
             }
         }
@@ -226,6 +225,21 @@ namespace selreTia
 
         private void btnImageType_Click(object sender, EventArgs e)
         {
+            ShowImageTypeForm(0);
+        }
+
+        /// <summary>
+        /// 单击切块中的提示文字，设置该切块的类型和题号
+        /// </summary>
+        private void pictureBoxImage_MouseClick(object sender, MouseEventArgs e)
+        {
+            if (currentIndex < 0) return;
+            int index = templates[currentIndex].Scaling(ratio).GetImageTypeDrawings().FindIndex(d => d.Region.Contains(e.Location));
+            if (index >= 0) ShowImageTypeForm(index);
+        }
+
+        private void ShowImageTypeForm(int index)
+        {
             if (currentIndex < 0) return;
             if (imageTypeForm != null)
             {
@@ -238,7 +252,7 @@ namespace selreTia
             imageTypeForm.TXS = lstx;
             imageTypeForm.DFS = lsdf;
             imageTypeForm.RectangleSettings = templates[currentIndex].RectangleSettings;
-            imageTypeForm.SelectIndex = 0;
+            imageTypeForm.SelectIndex = index;
             imageTypeForm.Show(this);
         }
 
@@ -255,7 +269,7 @@ namespace selreTia
             form.ObjectiveItemSettings = settings;
             form.CurrentScalar = 1 / ratio;
             form.ParameterChangedHandle += () => pictureBoxImage.Refresh();
-            form.ShowDialog(this);
+            form.Show(this);
         }
 
         protected override void DefWndProc(ref Message m)
@@ -292,6 +306,34 @@ namespace selreTia
             }
         }
 
+        /// <summary>
+        /// 按切块提示：双击鼠标左键添加或删除垂直切割线，右键添加或删除水平切割线（水平线在所在列内），再由切割线生成切块
+        /// </summary>
+        private void pictureBoxImage_MouseDoubleClick(object sender, MouseEventArgs e)
+        {
+            if (currentIndex < 0) return;
+            StoneAnswerpaperF template = templates[currentIndex];
+            float x = e.X / ratio, y = e.Y / ratio;
+            if (x >= template.Width - 1 || y >= template.Height - 1) return;
+            if (e.Button == MouseButtons.Left)
+            {
+                LineF line = template.VerticalLines.Find(l => l.X1 > 0 && l.X1 < template.Width - 1 && Math.Abs(l.X1 - x) < 5 / ratio);
+                if (line != null) template.VerticalLines.Remove(line);
+                else template.VerticalLines.Add(new LineF(x, 0, x, template.Height - 1));
+                template.VerticalLines.Sort((a, b) => a.X1.CompareTo(b.X1));
+            }
+            else if (e.Button == MouseButtons.Right)
+            {
+                LineF line = template.HorizontalLines.Find(l => l.Y1 > 0 && l.Y1 < template.Height - 1 && Math.Abs(l.Y1 - y) < 5 / ratio && l.X1 <= x && x <= l.X2);
+                if (line != null) template.HorizontalLines.Remove(line);
+                else template.HorizontalLines.Add(new LineF(template.VerticalLines.Where(l => l.X1 <= x).Max(l => l.X1), y, template.VerticalLines.Where(l => l.X1 > x).Min(l => l.X1), y));
+                template.HorizontalLines.Sort((a, b) => a.Y1.CompareTo(b.Y1));
+            }
+            template.LinesToRectangleSettings();
+            ShowRegions();
+            pictureBoxImage.Refresh();
+        }
+
         private void pictureBoxImage_Paint(object sender, PaintEventArgs e)
         {
             if (currentImage == null) return;
@@ -325,7 +367,7 @@ namespace selreTia
             btnChoose = new Button();
             btnImageType = new Button();
             btnObjective = new Button();
-            panelLeft = new KeepScrollPanel();
+            panelLeft = new FlowLayoutPanel();
             panelRight = new FlowLayoutPanel();
             pictureBoxImage = new PictureBox();
             panelTop.SuspendLayout();
@@ -364,6 +406,8 @@ namespace selreTia
             panelLeft.AutoScroll = true;
             panelLeft.BorderStyle = BorderStyle.FixedSingle;
             panelLeft.Dock = DockStyle.Left;
+            panelLeft.FlowDirection = FlowDirection.TopDown;
+            panelLeft.WrapContents = false;
             panelLeft.Size = new Size(220, 600);
             //
             // panelRight
@@ -379,6 +423,8 @@ namespace selreTia
             //
             pictureBoxImage.BackColor = Color.White;
             pictureBoxImage.Dock = DockStyle.Fill;
+            pictureBoxImage.MouseClick += new MouseEventHandler(pictureBoxImage_MouseClick);
+            pictureBoxImage.MouseDoubleClick += new MouseEventHandler(pictureBoxImage_MouseDoubleClick);
             pictureBoxImage.Paint += new PaintEventHandler(pictureBoxImage_Paint);
             pictureBoxImage.Resize += (s, e) => pictureBoxImage.Refresh();
             //

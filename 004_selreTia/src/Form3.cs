@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using MyOA.URIResource;
-using syvivia;
 using velmeVik;
 
 namespace selreTia
@@ -38,7 +37,7 @@ namespace selreTia
         private Button btnBigSize;
         private Button btnUseless;
         private Button btnRotate;
-        private KeepScrollPanel panelLeft;
+        private FlowLayoutPanel panelLeft;
         private PictureBox pictureBoxImage;
         #endregion
 
@@ -88,7 +87,7 @@ namespace selreTia
         private void ShowLoaders()
         {
             panelLeft.Controls.Clear();
-            for (int i = pages.Count - 1; i >= 0; i--)
+            for (int i = 0; i < pages.Count; i++)
             {
                 AssessmentLoader loader = new AssessmentLoader();
                 loader.QuestionImage = pages[i];
@@ -96,7 +95,7 @@ namespace selreTia
                 loader.PageIndex = i;
                 loader.PageCount = pages.Count;
                 loader.ParentHandle = Handle;
-                loader.Dock = DockStyle.Top;
+                loader.Width = 200;
                 panelLeft.Controls.Add(loader);
             }
         }
@@ -259,7 +258,7 @@ namespace selreTia
             btnBigSize = new Button();
             btnUseless = new Button();
             btnRotate = new Button();
-            panelLeft = new KeepScrollPanel();
+            panelLeft = new FlowLayoutPanel();
             pictureBoxImage = new PictureBox();
             panelTop.SuspendLayout();
             SuspendLayout();
@@ -300,6 +299,8 @@ namespace selreTia
             panelLeft.AutoScroll = true;
             panelLeft.BorderStyle = BorderStyle.FixedSingle;
             panelLeft.Dock = DockStyle.Left;
+            panelLeft.FlowDirection = FlowDirection.TopDown;
+            panelLeft.WrapContents = false;
             panelLeft.Size = new Size(240, 600);
             //
             // pictureBoxImage

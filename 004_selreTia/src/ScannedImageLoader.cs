@@ -34,7 +34,7 @@ namespace selreTia
         private string fileName = string.Empty;
         public string FileName { get { return fileName; } set { fileName = value; toolTip.SetToolTip(pictureBoxImage, value); } }
 
-        public Image InitialImage { set { pictureBoxImage.Image = value; ScannedImageLoader_SizeChanged(null, null); } }
+        public Image InitialImage { set { pictureBoxImage.Image = value; } }
 
         private System.ComponentModel.IContainer components = null;
 
@@ -46,17 +46,6 @@ namespace selreTia
         private void ShowPageName()
         {
             labelPageName.Text = string.Format("第 {0} 张 / 共 {1} 张", pageIndex + 1, pageCount);
-            labelPageName.Left = (panelPageInfo.Width - labelPageName.Width) / 2;
-        }
-
-        private void ScannedImageLoader_SizeChanged(object sender, EventArgs e)
-        {
-            // 高度随宽度按图像比例变化
-            Image image = pictureBoxImage.Image;
-            if (image == null || image.Width == 0) return;
-            int dw = panel2.Width + panel3.Width;
-            int dh = panel1.Height + panelPageInfo.Height;
-            Height = (int)Math.Round(1.0 * image.Height / image.Width * (Width - dw) + dh, 0);
             labelPageName.Left = (panelPageInfo.Width - labelPageName.Width) / 2;
         }
 
@@ -154,7 +143,6 @@ namespace selreTia
             Controls.Add(panel1);
             Name = "ScannedImageLoader";
             Size = new System.Drawing.Size(200, 280);
-            SizeChanged += new System.EventHandler(ScannedImageLoader_SizeChanged);
             panelPageInfo.ResumeLayout(false);
             panelPageInfo.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)pictureBoxImage).EndInit();
