@@ -7,6 +7,9 @@ using System.Net;
 using System.Windows.Forms;
 using MyOA.URIResource;
 
+// 002 welneVia crops through ImageHelper (internal).
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("welneVia")]
+
 namespace selreTia
 {
     static class Program
