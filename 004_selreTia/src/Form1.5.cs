@@ -100,15 +100,18 @@ namespace selreTia
         private void UpdateRectangleSettings()
         {
             List<RectangleF> oldRegions = new List<RectangleF>(splittedRegions);
-            List<RectangleSetting> oldSettings = rectangleSettings;
+            List<RectangleSetting> oldSettings = new List<RectangleSetting>(rectangleSettings);
             LinesToRectangles();
             if (oldSettings.Count == splittedRegions.Count || oldRegions.Count == 0)
                 return;
-            rectangleSettings = splittedRegions.ConvertAll(region =>
+            List<RectangleSetting> settings = splittedRegions.ConvertAll(region =>
             {
                 int index = oldRegions.FindIndex(r => r.Location.Equals(region.Location));
                 return index >= 0 && oldRegions.Count == oldSettings.Count ? oldSettings[index] : new RectangleSetting();
             });
+            // In place: an open ImageTypeForm edits this same list.
+            rectangleSettings.Clear();
+            rectangleSettings.AddRange(settings);
         }
 
         /// <summary>
