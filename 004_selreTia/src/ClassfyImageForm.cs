@@ -100,16 +100,16 @@ namespace selreTia
             RectangleF rect = selectedRect;
             rect.Intersect(new RectangleF(0, 0, pictureBoxImage.Image.Width, pictureBoxImage.Image.Height));
             selectedRect = Rectangle.Empty;
-            // 拖拽的区域按涂点数量和排列方向等分为各个分类涂点
+            // 拖拽的区域从第一个涂点的左上角到最后一个涂点的右下角，涂点之间的间距取涂点的大小
             if (rect.Width >= 5 && rect.Height >= 5)
             {
                 setting.FillCount = (int)nudFillCount.Value;
                 setting.FillDirection = rbHorizontal.Checked ? 1 : 0;
                 setting.FillX = rect.X;
                 setting.FillY = rect.Y;
-                setting.FillWidth = setting.FillDirection == 1 ? rect.Width / setting.FillCount : rect.Width;
-                setting.FillHeight = setting.FillDirection == 1 ? rect.Height : rect.Height / setting.FillCount;
-                setting.FillSpace = 0;
+                setting.FillWidth = setting.FillDirection == 1 ? rect.Width / (2 * setting.FillCount - 1) : rect.Width;
+                setting.FillHeight = setting.FillDirection == 1 ? rect.Height : rect.Height / (2 * setting.FillCount - 1);
+                setting.FillSpace = setting.FillCount > 1 ? (setting.FillDirection == 1 ? setting.FillWidth : setting.FillHeight) : 0;
             }
             pictureBoxImage.Refresh();
         }

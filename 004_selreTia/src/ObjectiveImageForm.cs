@@ -57,13 +57,18 @@ namespace selreTia
         }
 
         /// <summary>
-        /// 按题数、选项数和排列方向把拖拽的矩形铺成涂点网格：每题一行时选项从左到右，每题一列时选项从上到下
+        /// 按题数、选项数和排列方向把拖拽的矩形排成涂点网格：每题一行时选项从左到右，每题一列时选项从上到下。
+        /// 第一个涂点在矩形的左上角，最后一个在右下角，涂点之间的间距先取涂点的大小，再用“微调题组参数”调整。
         /// </summary>
         protected virtual ObjectiveItemSettingF CreateSetting(RectangleF rect)
         {
             int items = (int)nudItems.Value;
             int choices = (int)nudChoices.Value;
             int direction = rbRow.Checked ? 1 : 0;
+            int columns = direction == 1 ? choices : items;
+            int rows = direction == 1 ? items : choices;
+            float width = rect.Width / (2 * columns - 1);
+            float height = rect.Height / (2 * rows - 1);
             return new ObjectiveItemSettingF
             {
                 Type = 0,
@@ -73,8 +78,10 @@ namespace selreTia
                 RepeatDirection = direction,
                 Left = rect.X,
                 Top = rect.Y,
-                CellWidth = rect.Width / (direction == 1 ? choices : items),
-                CellHeight = rect.Height / (direction == 1 ? items : choices)
+                CellWidth = width,
+                CellHeight = height,
+                CellHSpace = columns > 1 ? width : 0,
+                CellVSpace = rows > 1 ? height : 0
             };
         }
 
@@ -184,12 +191,12 @@ namespace selreTia
 
         void menuAdjust_Click(object sender, EventArgs e)
         {
-            // 微调窗口直接修改这一题组的参数，每次修改后重绘
+            // 微调窗口直接修改这一题组的参数，每次修改后重绘；关闭后回到本窗口
             ObjectiveParametersAdjustForm form = new ObjectiveParametersAdjustForm();
             form.ObjectiveItemSettings = new List<ObjectiveItemSettingF> { settings[(int)menuAdjust.Tag] };
             form.CurrentScalar = 1;
             form.ParameterChangedHandle += () => pictureBoxImage.Refresh();
-            form.Show(this);
+            form.ShowDialog(this);
         }
 
         void menuDelete_Click(object sender, EventArgs e)
