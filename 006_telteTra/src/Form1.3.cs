@@ -885,6 +885,7 @@ $"1、请在【ISR系列扫描仪配置程序】对话框中按照【扫描模�
 
             labelKmInfo.Text = km;
             labelExamInfo.Text = examplanName + "-【" + gradeName + "】";
+            labelScanningSetting.Text = $"{(side == 1 ? "单面" : "双面")}{(color == 1 ? "彩色" : (color == 0 ? "灰度" : "黑白"))}扫描 {dpi}DPI"; //新科目的扫描参数
 
             btnSwitchKM.Location = new Point(labelKmInfo.Location.X + labelKmInfo.Width + 10, labelKmInfo.Location.Y + (labelKmInfo.Height - btnSwitchKM.Height) / 2);
 

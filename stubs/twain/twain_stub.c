@@ -6,7 +6,9 @@
  *
  * The scanner takes the capabilities it is given, and when enabled reports XferReady on the next
  * ProcessEvent; each native transfer then hands over the next BMP file of its feeder folder, in
- * name order, as a packed DIB in a global handle, and EndXfer counts the pending transfers down.
+ * name order, as a packed DIB in a global handle, and EndXfer counts the pending transfers down; after the last
+ * one the source asks the application to close it (CloseDSReq on the next ProcessEvent).
+ * The scanner's product name is $SYVIVIA_SCANNER_NAME, else "TWAIN stand-in scanner".
  * The feeder folder is $SYVIVIA_SCANNER_FOLDER, else $HOME/Syvivia/scanner.  An empty feeder asks
  * the application to close the source (CloseDSReq).  Setup (EnableDSUIOnly) shows no UI: the
  * source answers CloseDSOK at once, as if its dialog had been confirmed.
@@ -104,7 +106,8 @@ static void set_identity(TW_IDENTITY *id)
     id->SupportedGroups = 3;
     strcpy(id->Manufacturer, "Syvivia");
     strcpy(id->ProductFamily, "Stand-in");
-    strcpy(id->ProductName, "TWAIN stand-in scanner");
+    /* $SYVIVIA_SCANNER_NAME names the scanner (e.g. "ISR stand-in", for Twain.cs's ISR branch), else a plain one */
+    snprintf(id->ProductName, sizeof id->ProductName, "%s", getenv("SYVIVIA_SCANNER_NAME") ? getenv("SYVIVIA_SCANNER_NAME") : "TWAIN stand-in scanner");
 }
 
 /* An enumeration container: ItemType, NumItems, CurrentIndex, DefaultIndex, then the items. */
@@ -226,6 +229,7 @@ uint16_t DSM_Entry(TW_IDENTITY *origin, TW_IDENTITY *dest, uint32_t dg, uint16_t
     case DAT_PENDINGXFERS:
         if (msg != MSG_ENDXFER) return TWRC_FAILURE;
         if (pending > 0) pending--;
+        if (pending == 0) event_msg = MSG_CLOSEDSREQ; /* the feeder ran empty: the source asks to be closed */
         ((TW_PENDINGXFERS *)data)->Count = (int16_t)pending;
         return TWRC_SUCCESS;
     }
