@@ -141,7 +141,7 @@ namespace telteTra
                 // 考试类别_科目_用户码辅助码系统生成_二次扫描标记_序号.jpg，
                 // 如果系统是二次扫描，二次扫描标记为2
                 FileInfo fileInfo = new FileInfo(file);
-                var items = fileInfo.Name.Split('_');
+                var items = Path.GetFileNameWithoutExtension(fileInfo.Name).Split('_');
                 // Names with fewer than five underscore-separated parts are skipped and stay in
                 // the backup folder.
                 if (items.Length < 5)
