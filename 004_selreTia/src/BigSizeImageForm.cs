@@ -503,7 +503,7 @@ namespace selreTia
 				}
 				int nWidth = Convert.ToInt32(baseImg.Width * newScaler + 0.5);
 				int nHeight = Convert.ToInt32(baseImg.Height * newScaler + 0.5);
-				Bitmap nBmp = new Bitmap(nWidth, nHeight, PixelFormat.Format24bppRgb);
+				Bitmap nBmp = new Bitmap(nWidth, nHeight);
 				Graphics ng = Graphics.FromImage(nBmp);
 				ng.DrawImage(baseImg, new Rectangle(0, 0, nWidth, nHeight), new Rectangle(0, 0, baseImg.Width, baseImg.Height), GraphicsUnit.Pixel);
 				pictureBoxImage.Image = nBmp;
