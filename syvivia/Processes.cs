@@ -22,7 +22,7 @@ namespace syvivia
                     if (!Path.GetFileName(cmd[0]).StartsWith("mono"))
                         continue;
                     string exe = Array.Find(cmd, a => a.EndsWith(".exe", StringComparison.OrdinalIgnoreCase));
-                    if (exe != null && string.Equals(Path.GetFileNameWithoutExtension(exe), name, StringComparison.OrdinalIgnoreCase))
+                    if (exe != null && string.Equals(Path.GetFileNameWithoutExtension(exe), name, StringComparison.OrdinalIgnoreCase) && !found.Exists(f => f.Id == p.Id))
                         found.Add(p);
                 }
                 catch

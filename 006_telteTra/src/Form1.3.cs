@@ -925,7 +925,7 @@ $"1、请在【ISR系列扫描仪配置程序】对话框中按照【扫描模�
                 DetectException("After_btnSwitchKM_Click");
             }
 
-            var ps = Process.GetProcessesByName("telteTra");
+            var ps = syvivia.Processes.GetProcessesByName("telteTra");
             logger.Info(string.Format("\t切换科目@This:{0}@进程数:{1}@程序信息@ru:{2},exam:{3},km:{4},user:{5},side:{6},dpi:{7},color:{8},pc:{9},deskew:{10},remove:{11},corner:{12},scratch:{13},direction:{14},bright:{15},contrast:{16},doubleFeedDetection:{17},autoExcute:{18},needSendToMQ:{19},serverTime:{20},localTime:{21},host:{22},version:{23}", Handle.ToString("x8"), ps.Length,
                     tenantID, examplanGuid, km, userCode, side, dpi, color, papercount, deskew, removeBlackFrame, corner, scratch, detectA4Direction, brightness, contrast, doubleFeedDetection, autoExecute, needSendToMQ, serverTime.ToString("yyyy-MM-dd HH:mm:ss"),
                     DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), host.Replace("https://", ""), SystemInfo.GetAppVersion()));

@@ -384,7 +384,7 @@ namespace telteTra
 
             this.RenderMaximunButton();
 
-            Process[] processes = Process.GetProcessesByName("telteTra");
+            Process[] processes = Processes.GetProcessesByName("telteTra"); //Mono 下由启动器启动的 telteTra 进程名为 mono-sgen
             // The current process is one of those counted, so more than one means another copy of
             // this program is already running.
             if (processes.Length > 1)
