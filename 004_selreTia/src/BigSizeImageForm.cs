@@ -491,7 +491,7 @@ namespace selreTia
 			{
 				using (MemoryStream stream = new MemoryStream(imageContent))
 				{
-					pictureBoxImage.Image = Image.FromStream(stream);
+					pictureBoxImage.Image = new Bitmap(Image.FromStream(stream));
 				}
 			}
 			else

@@ -35,7 +35,8 @@ namespace selreTia {
 
 		private void Rotate90ImageForm_Load(object sender, EventArgs e) {
 			byte[] r = OMRUtils.IgnoreDPI(imageContent);
-			pictureBoxImage.Image = OMRUtils.BufferToImage(r);
+			// new Bitmap: a 32-bit copy, since Mono leaves a 24-bit image shown at its own size in a panel unpainted
+			pictureBoxImage.Image = new Bitmap(OMRUtils.BufferToImage(r));
 			switch (rotateType) {
 			case 1:
 				panelTotal90.Visible = true;
@@ -63,7 +64,7 @@ namespace selreTia {
 		/// </summary>
 		private void btnRestorOriginalImage_Click(object sender, EventArgs e) {
 			byte[] r = OMRUtils.IgnoreDPI(imageContent);
-			pictureBoxImage.Image = OMRUtils.BufferToImage(r);
+			pictureBoxImage.Image = new Bitmap(OMRUtils.BufferToImage(r));
 		}
 
 		private void btnSave_Click(object sender, EventArgs e) {
@@ -78,7 +79,7 @@ namespace selreTia {
 			if (panelTotal90.Visible) {
 				// Each operation starts again from imageContent, not the shown image, so repeated
 				// clicks replace the result rather than add turns.
-				Image image = OMRUtils.BufferToImage(imageContent);
+				Image image = new Bitmap(OMRUtils.BufferToImage(imageContent));
 				foreach (Control radioButton in panelTotal90.Controls) {
 					RadioButton rb = radioButton as RadioButton;
 					if (rb.Checked) {
@@ -115,7 +116,7 @@ namespace selreTia {
 						if (content != null) {
 							if (pictureBoxImage.Image != null)
 								pictureBoxImage.Image.Dispose();
-							pictureBoxImage.Image = OMRUtils.BufferToImage(content);
+							pictureBoxImage.Image = new Bitmap(OMRUtils.BufferToImage(content));
 						}
 						break;
 					}
@@ -137,7 +138,7 @@ namespace selreTia {
 						if (content != null) {
 							if (pictureBoxImage.Image != null)
 								pictureBoxImage.Image.Dispose();
-							pictureBoxImage.Image = OMRUtils.BufferToImage(content);
+							pictureBoxImage.Image = new Bitmap(OMRUtils.BufferToImage(content));
 						}
 						break;
 					}
