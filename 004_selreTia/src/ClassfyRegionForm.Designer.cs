@@ -141,7 +141,6 @@ namespace selreTia
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "智能分类设置";
-            this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
             this.Load += new System.EventHandler(this.ClassfyRegionForm_Load);
             this.panelBottom.ResumeLayout(false);
             this.panelBottom.PerformLayout();

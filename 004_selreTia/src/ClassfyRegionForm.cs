@@ -44,6 +44,7 @@ namespace selreTia
 
         private void ClassfyRegionForm_Load(object sender, EventArgs e)
         {
+            Size = Screen.PrimaryScreen.WorkingArea.Size;
             settings = JsonMapper.ParseFromJsonData<List<ClassfyRegionSettingF>>(classfySettingString);
             pictureBoxImage.Image = new Bitmap(OMRUtils.BufferToImage(imageContent));  // 32 位副本：Mono 的 PictureBox 不画 JPEG 解码的图像
         }
