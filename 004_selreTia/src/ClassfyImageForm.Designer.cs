@@ -78,7 +78,6 @@ namespace selreTia
             this.clbTH.Name = "clbTH";
             this.clbTH.Size = new System.Drawing.Size(200, 244);
             this.clbTH.TabIndex = 0;
-            this.clbTH.ItemCheck += new System.Windows.Forms.ItemCheckEventHandler(this.clbTH_ItemCheck);
             // 
             // label2
             // 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using MyOA.URIResource;
 
@@ -64,6 +65,8 @@ namespace selreTia
             {
                 clbTH.Items.Add(i < txs.Count ? string.Format("{0}（{1}）", ths[i], txs[i]) : ths[i], selected.Contains(ths[i]));
             }
+            // 题号的已有勾选加载完后才限制勾选（Mono 在添加已勾选的项时也引发 ItemCheck）
+            clbTH.ItemCheck += clbTH_ItemCheck;
             nudFillCount.Value = Math.Max(setting.FillCount, 2);
             rbHorizontal.Checked = setting.FillDirection == 1;
             rbVertical.Checked = setting.FillDirection != 1;
@@ -73,7 +76,7 @@ namespace selreTia
         {
             // 不允许组合题号时只能选一个题号
             if (allowComboTH || e.NewValue != CheckState.Checked) return;
-            foreach (int index in clbTH.CheckedIndices)
+            foreach (int index in clbTH.CheckedIndices.Cast<int>().ToList())
             {
                 if (index != e.Index) clbTH.SetItemChecked(index, false);
             }
