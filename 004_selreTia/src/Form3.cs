@@ -182,9 +182,8 @@ namespace selreTia
             // 旋转后原切块坐标失效，整张图像重新作为一个切块
             File.WriteAllBytes(pages[currentPage].ImageFilePath, form.ImageContent);
             ResetItems(pages[currentPage]);
-            currentItem = 0;
-            foreach (AssessmentLoader loader in panelLeft.Controls) loader.Reload();
-            ShowPage();
+            ShowLoaders();
+            SelectPage(currentPage);
         }
 
         protected override void DefWndProc(ref Message m)
