@@ -184,6 +184,8 @@ namespace Syvivia.Tests
                         }
                         else if (!steps.Any(step => step(f)))
                             throw new InvalidOperationException("unexpected " + f.GetType().Name);
+                        if (!f.IsDisposed && f.DialogResult == DialogResult.None)
+                            throw new InvalidOperationException(f.GetType().Name + " left open");
                     }
                     catch (Exception ex)
                     {
@@ -229,7 +231,7 @@ namespace Syvivia.Tests
 
             Size shown = Size.Empty;
             Run(() => Call(form, "pictureBoxPreview_Click", null, EventArgs.Empty),
-                On<PreviewForm>(f => { shown = Get<PictureBox>(f, "pictureBoxImage").Image.Size; f.Close(); }));
+                On<PreviewForm>(f => { shown = Get<PictureBox>(f, "pictureBoxImage").Image.Size; f.DialogResult = DialogResult.Cancel; }));
             Assert.Equal(Get<PictureBox>(form, "pictureBoxImage").Image.Size, shown);
 
             using (var f = new PreviewForm())
