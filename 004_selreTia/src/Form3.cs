@@ -95,8 +95,9 @@ namespace selreTia
                 loader.PageIndex = i;
                 loader.PageCount = pages.Count;
                 loader.ParentHandle = Handle;
-                loader.Width = 200;
                 panelLeft.Controls.Add(loader);
+                // 载入后再定宽度，控件按图像比例定高度
+                loader.Width = 200;
             }
         }
 
