@@ -822,7 +822,7 @@ namespace telteTra
 
             if (e.Error != null)
             {
-                btnProcess.Text = "图像转换出错=>" + e.Error.Message;
+                btnProcess.Text = btnProcess.Text.Replace("转换进度", "图像转换出错=>" + e.Error.Message);
             }
             else if (e.Cancelled)
             {
@@ -879,7 +879,8 @@ namespace telteTra
             }
             else
             {
-                string s1 = btnProcess.Text.Replace("转换进度：", "");
+                // The count after the last full-width colon, e.g. "图像转换出错=>...：3 / 10" gives 3.
+                string s1 = btnProcess.Text.Substring(btnProcess.Text.LastIndexOf('：') + 1);
                 string s2 = s1.Split('/')[0].Trim();
                 fileCount = int.Parse(s2);
             }
