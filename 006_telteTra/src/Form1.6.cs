@@ -2,7 +2,6 @@ using MyOA.URIResource;
 using selreTia;
 using System;
 using System.IO;
-using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 
