@@ -134,13 +134,17 @@ namespace Syvivia.Tests
         private static void Answering(Action<Form> answer, Action act)
         {
             var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            DateTime end = DateTime.Now.AddSeconds(60);
+            bool late = false;
             timer.Tick += (o, e) =>
             {
+                if (late |= DateTime.Now > end) answer = f => f.Close();
                 // answered after the tick, since Mono fires no tick while one runs (a dialog opened by an answer waits for the next)
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) f.BeginInvoke((Action)(() => answer(f)));
             };
             timer.Start();
             try { act(); } finally { timer.Dispose(); }
+            Assert.False(late, "a dialog was left unanswered");
         }
 
         private static List<string> Rows(Form2 form)
