@@ -1,5 +1,6 @@
 using MyOA.URIResource;
 using selreTia;
+using velmeVik;
 using System;
 using System.IO;
 using System.Text;
