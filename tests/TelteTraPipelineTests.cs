@@ -261,7 +261,9 @@ namespace Syvivia.Tests
 
                 string jpeg = Path.Combine(Folder("examImageFolder"), tag + "_0001.jpg");
                 string report = Stored("7netomr/scanninginfo2021/ks/fileerror/" + DateTime.Now.ToString("yyyy-MM-dd") + "/1/r1_e1/" + tag + "_0002_A.json");
-                await Until(() => File.Exists(jpeg) && File.Exists(report), "JPEG and error report");
+                // the last step for each sheet: the sides deleted (after the JPEG and the backups), the report, the time refreshed
+                await Until(() => File.Exists(report) && Directory.GetFiles(twain).Length == 2
+                    && File.GetLastWriteTime(Path.Combine(twain, tag + "_0003_A.bmp")) > DateTime.Now.AddSeconds(-30), "the three sheets handled");
 
                 using (var image = System.Drawing.Image.FromFile(jpeg))
                     Assert.Equal(new Size(600, 400), image.Size);
