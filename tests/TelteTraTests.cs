@@ -98,7 +98,8 @@ namespace Syvivia.Tests
                 catch (Exception ex) { error = ex; }
                 form.Close();
             };
-            Application.Run(form);
+            // a modal loop ends when the form closes; Mono's Application.Run waits for a WM_QUIT that is at times lost once the form is destroyed
+            form.ShowDialog();
             watcher.Dispose();
             if (error != null)
                 ExceptionDispatchInfo.Capture(error).Throw();
@@ -106,7 +107,7 @@ namespace Syvivia.Tests
 
         private void Answer()
         {
-            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f != form).ToList())
             {
                 if (modal(f))
                     continue;
