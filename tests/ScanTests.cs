@@ -68,7 +68,7 @@ namespace Syvivia.Tests
                 Assert.True(form.Twain.Initialize(form.Handle, twainFolder, "sn_k", "0101", 200, 2, 0, true));
                 Assert.True(form.Twain.Acquire());
             };
-            Application.Run(form);
+            form.ShowDialog();  // a modal loop ends when the form closes; Mono's Application.Run at times misses its WM_QUIT
             Application.RemoveMessageFilter(form);
 
             Assert.Equal(new[] { 0x700C, 0x700D, 0x700E, 0x700E }, form.Messages.OrderBy(m => m));
