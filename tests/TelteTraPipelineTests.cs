@@ -88,6 +88,8 @@ namespace Syvivia.Tests
                 try { await script(); }
                 catch (Exception ex) { error = ex; }
                 form.Close();
+                // Mono's Application.Run at times misses the WM_QUIT of a destroyed form: ask its loop to end again
+                Application.ExitThread();
             };
             Application.Run(form);
             watcher.Dispose();
