@@ -143,7 +143,10 @@ namespace Syvivia.Tests
                 finally
                 {
                     first.Kill();
-                    foreach (Process p in syvivia.Processes.GetProcessesByName("obleRio")) p.Kill();
+                    first.WaitForExit();
+                    // an obleRio that the launcher's timer started just before the kill holds port 7017 for the other tests
+                    System.Threading.Thread.Sleep(1000);
+                    foreach (Process p in syvivia.Processes.GetProcessesByName("obleRio")) { p.Kill(); p.WaitForExit(); }
                 }
             }
         }
