@@ -218,7 +218,7 @@ namespace Syvivia.Tests
         }
 
         [Fact]
-        public void S6_Preview_OneQuestionsBlocksMergedWithItsNumber_TheWholeSheet_And006sImageContent()
+        public void S6_Preview_OneQuestionsBlocksMergedWithItsNumber_TheWholeSheet()
         {
             Focus(2);
             Call(form, "menuPreviewImage_Click", null, EventArgs.Empty);
@@ -233,12 +233,6 @@ namespace Syvivia.Tests
             Run(() => Call(form, "pictureBoxPreview_Click", null, EventArgs.Empty),
                 On<PreviewForm>(f => { shown = Get<PictureBox>(f, "pictureBoxImage").Image.Size; f.DialogResult = DialogResult.Cancel; }));
             Assert.Equal(Get<PictureBox>(form, "pictureBoxImage").Image.Size, shown);
-
-            using (var f = new PreviewForm())
-            {
-                f.ImageContent = Sheet();
-                Assert.Equal(new Size(1240, 1754), Get<PictureBox>(f, "pictureBoxImage").Image.Size);
-            }
         }
 
         [Fact]

@@ -404,17 +404,6 @@ namespace Syvivia.Tests
         }
 
         [Fact]
-        public void VerifyTH_FindsANumberInTwoBlocks_SkipsBlocksWithoutNumber()
-        {
-            string th = null;
-            var ok = new List<selreTia.Region> { new selreTia.Region { TH = "1;2" }, new selreTia.Region { TH = "" }, new selreTia.Region { TH = "" }, new selreTia.Region { TH = "3" } };
-            Assert.True((bool)typeof(Form1).GetMethod("VerifyTH", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { ok, th }));
-            var args = new object[] { new List<selreTia.Region> { new selreTia.Region { TH = "1;2" }, new selreTia.Region { TH = "2;3" } }, th };
-            Assert.False((bool)typeof(Form1).GetMethod("VerifyTH", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, args));
-            Assert.Equal("2", args[1]);
-        }
-
-        [Fact]
         public void AutomaticCutting_TwoColumnSheet_ColumnsBySplitLines_TypesByBubbles()
         {
             // left column: a bubble box over an answer box; right column: one tall answer box

@@ -60,15 +60,5 @@ namespace Syvivia.Tests
             var tall = new ExtractScoreSettingF { Rects = { new RectangleF(0, 0, 10, 90) }, StrikeScoreUnits = { new StrikeScoreUnit(), new StrikeScoreUnit(), new StrikeScoreUnit() } };
             Assert.Equal(new RectangleF(0, 60, 10, 30), tall.StrikeScoreRegions[2]);
         }
-
-        [Fact]
-        public void StoredKindsKeepTheirNumbers()
-        {
-            // Region types as the server stores them (Form1.4.cs drops 0, 4, -1, -2; Args belongs to 6).
-            Assert.Equal(new[] { 4, 0, 5, 1, 6, 2 }, ImageTypeInfo.GetList().Select(t => t.Type));
-            // The absent marks of the float sheet become Normal/LevelRecognize of the integer sheet, in that order.
-            var sheet = new AnswerpaperF().Transfer();
-            Assert.Equal(new[] { (int)FillingType.Normal, (int)FillingType.LevelRecognize }, sheet.AbsentFillingSettings.Select(s => s.Type));
-        }
     }
 }

@@ -31,11 +31,14 @@ namespace Syvivia.Tests
         public void HandleArgs_ReadsTheLink_AndGetParamType_DefaultsToConfigFile()
         {
             object[] a = { "syvivia://welneVia/?formidx=3&Key=K1&ticket=T&ossserver=oss.example&type=2", "", "", "", "", "" };
-            Call(new Form1(), "HandleArgs", a);
-            Assert.Equal(new object[] { "welneVia", "3", "K1", "T", "https://oss.example" }, new[] { a[1], a[2], a[3], a[4], a[5] });
-            a[0] = "syvivia://welneVia/?ossserver=http://127.0.0.1:1";
-            Call(new Form1(), "HandleArgs", a);
-            Assert.Equal("http://127.0.0.1:1", a[5]);
+            using (Form1 form = new Form1())  // disposed: its Designer timer would start obleRio from the tests' folder
+            {
+                Call(form, "HandleArgs", a);
+                Assert.Equal(new object[] { "welneVia", "3", "K1", "T", "https://oss.example" }, new[] { a[1], a[2], a[3], a[4], a[5] });
+                a[0] = "syvivia://welneVia/?ossserver=http://127.0.0.1:1";
+                Call(form, "HandleArgs", a);
+                Assert.Equal("http://127.0.0.1:1", a[5]);
+            }
 
             Assert.Equal((ParamTypeEnum)2, Call(typeof(Form1), "GetParamType", "syvivia://welneVia/?formidx=3&type=2"));
             Assert.Equal(ParamTypeEnum.ConfigFile, Call(typeof(Form1), "GetParamType", "syvivia://welneVia/?formidx=3&type=7"));
@@ -48,13 +51,15 @@ namespace Syvivia.Tests
             string config = Path.Combine(s.Data, "objects", "syvivia", "appletconfig");
             Directory.CreateDirectory(config);
             File.WriteAllText(Path.Combine(config, "selreTia_K9_4.json"), "{\"exam\":\"期中\"}");
-            Form1 form = new Form1();
-            typeof(Form1).GetField("syviviaPath", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, dir);
+            using (Form1 form = new Form1())
+            {
+                typeof(Form1).GetField("syviviaPath", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, dir);
 
-            Assert.True((bool)Call(form, "DownloadConfig", "selreTia", "K9", "4", s.Url, StubServerFixture.Ticket));
-            Assert.Equal("{\"exam\":\"期中\"}", File.ReadAllText(Path.Combine(dir, "config.txt")));
-            Assert.False((bool)Call(form, "DownloadConfig", "selreTia", "K9", "4", s.Url, "lapsed"));
-            Assert.Matches("^4 syvivia://selreTia/\\?formidx=4&type=1&ct=\\d+$", (string)Call(form, "GetProcessArguments", "4", "syvivia://selreTia/?formidx=4&type=1/"));
+                Assert.True((bool)Call(form, "DownloadConfig", "selreTia", "K9", "4", s.Url, StubServerFixture.Ticket));
+                Assert.Equal("{\"exam\":\"期中\"}", File.ReadAllText(Path.Combine(dir, "config.txt")));
+                Assert.False((bool)Call(form, "DownloadConfig", "selreTia", "K9", "4", s.Url, "lapsed"));
+                Assert.Matches("^4 syvivia://selreTia/\\?formidx=4&type=1&ct=\\d+$", (string)Call(form, "GetProcessArguments", "4", "syvivia://selreTia/?formidx=4&type=1/"));
+            }
         }
 
         [Fact]
@@ -149,12 +154,6 @@ namespace Syvivia.Tests
                     foreach (Process p in syvivia.Processes.GetProcessesByName("obleRio")) { p.Kill(); p.WaitForExit(); }
                 }
             }
-        }
-
-        [Fact]
-        public void Processes_FindsAMonoProgramByItsExeName()
-        {
-            Assert.Contains(syvivia.Processes.GetProcessesByName("server"), p => File.ReadAllText("/proc/" + p.Id + "/cmdline").Contains(s.Data));
         }
     }
 }

@@ -6,50 +6,12 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Text;
-using System.Windows.Forms;
 using velmeVik;
 
 namespace welneVia
 {
-    public class Utils
+    public class Utils : selreTia.Utils  // ShowMessage, ShowQuestion, HandleName: 004's
     {
-        /// <summary>
-        /// 显示提示消息
-        /// </summary>
-        /// <param name="info">消息内容</param>
-        public static DialogResult ShowMessage(string info)
-        {
-            return MessageBox.Show(info, "Syvivia", MessageBoxButtons.OK, MessageBoxIcon.Information);
-        }
-
-        /// <summary>
-        /// 显示确认消息
-        /// </summary>
-        /// <param name="question">消息内容</param>
-        public static DialogResult ShowQuestion(string question)
-        {
-            return MessageBox.Show(question, "Syvivia", MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
-        }
-
-        /// <summary>
-        /// 文件名处理
-        /// </summary>
-        /// <param name="name">文件名称</param>
-        public static string HandleName(string name)
-        {
-            string newName = string.Empty;
-            char[] forbiddens = @"\/:*?""<>|".ToCharArray();
-            // Each forbidden path character becomes '_', so the result always has the same length
-            // as the input.
-            foreach (char c in name.ToCharArray())
-            {
-                int index = Array.IndexOf(forbiddens, c);
-                if (index < 0) newName += c;
-                else newName += "_";
-            }
-            return newName;
-        }
-
         /// <summary>
         /// CPU核数
         /// </summary>

@@ -50,7 +50,7 @@ namespace telteTra
             if (frm.FileCount == 0)
                 return;
 
-            JsonData jsonInfo = new JsonData(MyOA.URIResource.JsonType.Object);
+            JsonData jsonInfo = new JsonData(MyOA.URIResource.JsonType.JsonObject);
             jsonInfo["ru"] = tenantID;
             jsonInfo["examguid"] = examplanGuid;
             jsonInfo["km"] = km;
