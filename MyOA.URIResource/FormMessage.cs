@@ -26,5 +26,13 @@ namespace MyOA.URIResource
                 Show();
             Refresh();
         }
+
+        /// <summary>Mono refuses WM_CLOSE to a form while another form is modal: the box is then disposed, which takes it away.</summary>
+        public new void Close()
+        {
+            base.Close();
+            if (!IsDisposed)
+                Dispose();
+        }
     }
 }

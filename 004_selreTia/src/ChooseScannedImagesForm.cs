@@ -382,6 +382,7 @@ namespace selreTia
     /// <param name="imageFiles"></param>
     private void AppendImageList(string[] imageFiles)
     {
+      Array.Sort(imageFiles, StringComparer.Ordinal); //Windows 按名称返回，Linux 不排序
       for (int i = 0; i < imageFiles.Length; i++)
       {
         string file = imageFiles[imageFiles.Length - 1 - i];

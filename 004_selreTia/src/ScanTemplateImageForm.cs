@@ -226,7 +226,7 @@ namespace selreTia
             this.SetDataFolder();
 
             // 每次打开扫描模板窗口都要把extfile中的模板文件删除，因为教师端页面上又重新生成了模板文件
-            string[] fileNames = Directory.GetFiles(examImageFolder, "sm_" + km + "_.*.jpg", SearchOption.TopDirectoryOnly);
+            string[] fileNames = Directory.GetFiles(examImageFolder, "sm_" + km + "_*.jpg", SearchOption.TopDirectoryOnly);
             foreach (string file in fileNames)
             {
                 File.Delete(file);
@@ -503,6 +503,7 @@ namespace selreTia
         /// </summary>
         private void AppendImageList(string[] imageFiles)
         {
+            Array.Sort(imageFiles, StringComparer.Ordinal); //Windows 按名称返回，Linux 不排序
             for (int i = 0; i < imageFiles.Length; i++)
             {
                 string fileName = imageFiles[imageFiles.Length - 1 - i];

@@ -529,6 +529,7 @@ namespace telteTra
             {
                 //科目文件夹内的非本人照片
                 var files = Directory.GetFiles(examImageFolder, $"sn_{this.km}_*.jpg", SearchOption.TopDirectoryOnly).ToList();
+                files.Sort(StringComparer.Ordinal); //Windows 按名称返回，Linux 不排序：按扫描顺序编号
                 // Only names without the current user code are kept, so what is left are scans
                 // made under other accounts in this subject's folder.
                 files = files.FindAll(file => file.IndexOf(this.userCode) < 0);
