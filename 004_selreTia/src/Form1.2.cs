@@ -89,6 +89,7 @@ namespace selreTia
             objectiveRegions = Utils.ScalingRegions(objectiveRegions, ratio);
             objectiveSettings = objectiveSettings.ConvertAll(setting => setting.Scaling(ratio));
             classfySettings = classfySettings.ConvertAll(classfy => classfy.Scaling(ratio));
+            if (imageTypeForm != null) imageTypeForm.RectangleSettings = rectangleSettings;  // the open form edits the scaled list
         }
 
         /// <summary>
@@ -276,6 +277,15 @@ namespace selreTia
             }
             else
             {
+                // A click inside a classification region opens its menu for that region alone.
+                int classfyIndex = classfySettings.FindIndex(c => c.Region.Contains(e.Location));
+                if (classfyIndex >= 0)
+                {
+                    classfyMenu.Show(sender as PictureBox, e.Location);
+                    foreach (ToolStripMenuItem item in classfyMenu.Items)
+                        item.Tag = classfyIndex;
+                    return;
+                }
                 // The index into splittedRegions is also used to index rectangleSettings. Both
                 // lists are assumed to stay parallel.
                 int index = splittedRegions.FindIndex(r => r.Contains(e.Location));

@@ -238,7 +238,7 @@ namespace selreTia
 
         /// <summary>
         /// Bounding boxes of the closed rectangular frames of an image: connected dark pixels whose
-        /// bounding box has at least 90% dark pixels along each of its four edges.
+        /// bounding box has at least 90% dark pixels along each of its four edges (or one pixel inside).
         /// </summary>
         private static List<Rectangle> FindFrames(byte[] content, out int width, out int height)
         {
@@ -286,9 +286,10 @@ namespace selreTia
                 }
                 int fw = right - left + 1, fh = bottom - top + 1;
                 if (fw < 8 || fh < 6) continue;
-                Func<int, int, int, int, int> count = (x0, y0, dx, n) => Enumerable.Range(0, n).Count(i => dark[(y0 + (dx == 0 ? i : 0)) * w + x0 + dx * i]);
-                if (count(left, top, 1, fw) >= fw * 0.9 && count(left, bottom, 1, fw) >= fw * 0.9 &&
-                    count(left, top, 0, fh) >= fh * 0.9 && count(right, top, 0, fh) >= fh * 0.9)
+                // A thin line on a JPEG has a grey halo: an edge pixel counts when it or its neighbour inside is dark.
+                Func<int, int, int, int, int, int> count = (x0, y0, dx, n, inside) => Enumerable.Range(0, n).Count(i => dark[(y0 + (dx == 0 ? i : 0)) * w + x0 + dx * i] || dark[(y0 + (dx == 0 ? i : 0)) * w + x0 + dx * i + inside]);
+                if (count(left, top, 1, fw, w) >= fw * 0.9 && count(left, bottom, 1, fw, -w) >= fw * 0.9 &&
+                    count(left, top, 0, fh, 1) >= fh * 0.9 && count(right, top, 0, fh, -1) >= fh * 0.9)
                     frames.Add(new Rectangle(left, top, fw, fh));
             }
             return frames;

@@ -783,6 +783,7 @@ namespace selreTia
                     objectiveSettings.Clear();
                     ShowRegionTip();
 
+                    pictureBoxImage.Image = OMRUtils.BufferToImage(backupImage);  // the lines are in the sheet's pixels: scale them against it
                     Scaling(scalerValues[currentScalerIndex]);
                     ShowImage();
                 }
