@@ -414,7 +414,11 @@ namespace Syvivia.Tests
             Assert.Equal(new[] { 25f, 775, 400, 50 }, new[] { all.X, all.Y, all.Width, all.Height });
             Assert.Equal(new[] { 2f, 1, 350, 795, 18.3333f, 12.5f, 18.3333f }, new[] { all.FillCount, all.FillDirection, all.FillX, all.FillY, all.FillWidth, all.FillHeight, all.FillSpace }.Select(v => (float)Math.Round(v, 4)));
 
-            Run(() => Call(form, "SetClassfyParams", 0), On<ClassfyImageForm>(f =>
+            // a click inside the region on the sheet opens its menu for that region alone
+            Call(form, "pictureBoxImage_MouseClick", Get<PictureBox>(form, "pictureBoxImage"), new MouseEventArgs(MouseButtons.Left, 1, 100, 800, 0));
+            var menu = Get<ContextMenuStrip>(form, "classfyMenu");
+            menu.Close();
+            Run(() => Call(form, "menuSetClassfyParams_Click", menu.Items[0], EventArgs.Empty), On<ClassfyImageForm>(f =>
             {
                 var ths = Get<CheckedListBox>(f, "clbTH");
                 Assert.Equal(new[] { 8, 9 }, ths.CheckedIndices.Cast<int>());

@@ -76,6 +76,7 @@ namespace Syvivia.Tests
             using (var ms = new MemoryStream())
             {
                 g.Clear(Color.White);
+                g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;   // a grey halo around each line, as on a scan
                 boxes.ForEach(b => g.DrawRectangle(pen, b));
                 for (int r = 0; r < 5 && boxes.Count > 0; r++)
                     for (int k = 0; k < 4; k++)
@@ -269,6 +270,7 @@ namespace Syvivia.Tests
             Call("menuSetImageType_Click", null, EventArgs.Empty);
             var dialog = Get<ImageTypeForm>("imageTypeForm");
             Assert.True(dialog.Visible && !dialog.Modal);
+            Get<Button>("btnZoomIn").PerformClick();   // the zoom scales the settings: the open dialog edits those
             var types = Get<DataGridView>("dgvType", dialog);
             var ths = Get<DataGridView>("dgvTH", dialog);
             types.ClearSelection();
@@ -424,6 +426,20 @@ namespace Syvivia.Tests
 
             Set("backupImage", Sheet(1240, 877, new List<Rectangle>()));
             Assert.Equal(-1, (int)Call("AutoCuttingPaper"));
+        }
+
+        [Fact]
+        public void AutomaticCutting_AtAZoom_ScalesTheLinesFoundOnTheSheet()
+        {
+            // the left column's right line falls within 2 px of the last column of the sheet shown at 50 %
+            Set("backupImage", Sheet(1240, 877, new List<Rectangle> { new Rectangle(60, 100, 546, 300), new Rectangle(700, 100, 480, 300) }));
+            Set("splitLines", new List<int> { 650 });
+            Call("AutoCuttingPaper");
+            float near = Get<List<LineF>>("verticalLines").Select(l => l.X1).Single(x => x >= 617 && x <= 621);
+            Assert.NotEqual(620, near);
+            Answering("OK", () => Call("pictureBoxAutoCutting_Click", null, EventArgs.Empty));
+            Pump(() => Get<List<LineF>>("verticalLines").Max(l => l.X1) < 700);
+            Assert.Contains(Get<List<LineF>>("verticalLines"), l => l.X1 == (float)Math.Round(near * 0.5, 1));
         }
     }
 }

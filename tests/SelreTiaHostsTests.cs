@@ -160,6 +160,8 @@ namespace Syvivia.Tests
             Sheet(400, 560, Color.Red).Save(Path.Combine(feeder, "1.bmp"), ImageFormat.Bmp);
             Sheet(400, 560, Color.Blue).Save(Path.Combine(feeder, "2.bmp"), ImageFormat.Bmp);
             Environment.SetEnvironmentVariable("SYVIVIA_SCANNER_FOLDER", feeder);
+            string scanned = Directory.CreateDirectory(Path.Combine(SyviviaPath, "scan", exam)).FullName;
+            File.WriteAllBytes(Path.Combine(scanned, "sm_语文_20200101000000_0009.jpg"), Jpeg(Sheet(400, 560, Color.Green)));   // cleared when the window opens
             var form = Start<Form2>();
             bool scanning = false;
             Answering(f =>
@@ -176,6 +178,7 @@ namespace Syvivia.Tests
             var papers = Get<List<AnswerpaperF>>(form, "answerpapers");
             Assert.Equal(2, papers.Count);
             Assert.All(papers, p => Assert.True(File.Exists(p.FilePath) && p.Width == 400 && p.Height == 560));
+            Assert.EndsWith("_0001.jpg", papers[0].FilePath);   // the first sheet scanned comes first
             Assert.Equal(2, Get<FlowLayoutPanel>(form, "panelLeft").Controls.OfType<ImageLoader>().Count());
             // a single-sided sheet: six compulsory and two optional regions, all unset, and one block for the whole sheet
             var right = Get<FlowLayoutPanel>(form, "panelRight").Controls;

@@ -434,8 +434,7 @@ namespace Syvivia.Tests
                 // one time for all, the other account after R, a page number each
                 Assert.All(names, n => Assert.Matches("^sn_语文_u1_" + now + @"\d{6}_Ru[89]P000[12]\.jpg$", n));
                 Assert.Equal(names[0].Substring(0, 23), names[1].Substring(0, 23));
-                Assert.Equal(new[] { "Ru8", "Ru9" }, names.Select(n => n.Substring(24, 3)).OrderBy(n => n));
-                Assert.NotEqual(names[0].Substring(27), names[1].Substring(27));
+                Assert.Equal(new[] { "Ru8P0001.jpg", "Ru9P0002.jpg" }, names.Select(n => n.Substring(24)));   // numbered in name order
 
                 Image(Path.Combine(exam, "sn_语文_u9_" + recent + "_0003.jpg"), 30, 20, Color.Red, ImageFormat.Jpeg);
                 answers.Enqueue("No");
