@@ -99,7 +99,7 @@ namespace raldaTec {
             // 
             // openFileDialog
             // 
-            this.openFileDialog.Filter = "图像文件|*.jpg;*.jpeg;*.png;*.bmp;*.gif;*.tif;*.tiff|所有文件|*.*";
+            this.openFileDialog.Filter = "图像文件|*.jpg;*.jpeg;*.png;*.bmp;*.gif;*.tif;*.tiff";
             this.openFileDialog.Title = "选择答题区域图像";
             // 
             // Form1
