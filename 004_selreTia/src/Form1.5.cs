@@ -287,7 +287,7 @@ namespace selreTia
                 int fw = right - left + 1, fh = bottom - top + 1;
                 if (fw < 8 || fh < 6) continue;
                 // A thin line on a JPEG has a grey halo: an edge pixel counts when it or its neighbour inside is dark.
-                Func<int, int, int, int, int, int> count = (x0, y0, dx, n, inside) => Enumerable.Range(0, n).Count(i => dark[(y0 + (dx == 0 ? i : 0)) * w + x0 + dx * i] || dark[(y0 + (dx == 0 ? i : 0)) * w + x0 + dx * i + inside]);
+                Func<int, int, int, int, int, int> count = (x0, y0, dx, n, inside) => Enumerable.Range(0, n).Select(i => (y0 + (dx == 0 ? i : 0)) * w + x0 + dx * i).Count(p => dark[p] || dark[p + inside]);
                 if (count(left, top, 1, fw, w) >= fw * 0.9 && count(left, bottom, 1, fw, -w) >= fw * 0.9 &&
                     count(left, top, 0, fh, 1) >= fh * 0.9 && count(right, top, 0, fh, -1) >= fh * 0.9)
                     frames.Add(new Rectangle(left, top, fw, fh));
