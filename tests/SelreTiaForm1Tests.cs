@@ -429,7 +429,7 @@ namespace Syvivia.Tests
         }
 
         [Fact]
-        public void AutomaticCutting_AtAZoom_ScalesTheLinesFoundOnTheSheet()
+        public void AutomaticCutting_AtAZoom_ScalesTheLinesFoundOnTheSheet_KeepsTheClassificationRegions()
         {
             // the left column's right line falls within 2 px of the last column of the sheet shown at 50 %
             Set("backupImage", Sheet(1240, 877, new List<Rectangle> { new Rectangle(60, 100, 546, 300), new Rectangle(700, 100, 480, 300) }));
@@ -437,9 +437,11 @@ namespace Syvivia.Tests
             Call("AutoCuttingPaper");
             float near = Get<List<LineF>>("verticalLines").Select(l => l.X1).Single(x => x >= 617 && x <= 621);
             Assert.NotEqual(620, near);
+            Get<List<ClassfyRegionSettingF>>("classfySettings").Add(new ClassfyRegionSettingF { TH = "14", X = 345, Y = 25, Width = 65, Height = 22 });
             Answering("OK", () => Call("pictureBoxAutoCutting_Click", null, EventArgs.Empty));
             Pump(() => Get<List<LineF>>("verticalLines").Max(l => l.X1) < 700);
             Assert.Contains(Get<List<LineF>>("verticalLines"), l => l.X1 == (float)Math.Round(near * 0.5, 1));
+            Assert.Equal(new RectangleF(345, 25, 65, 22), Get<List<ClassfyRegionSettingF>>("classfySettings").Single().Region);   // drawn at the shown scale: kept
         }
     }
 }

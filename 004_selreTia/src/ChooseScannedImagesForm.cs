@@ -254,6 +254,7 @@ namespace selreTia
       if (vault == DialogResult.Cancel)
         return -1;
       string[] images = Directory.GetFiles(openFile.SelectedPath, "*.jpg", SearchOption.TopDirectoryOnly);
+      Array.Sort(images, StringComparer.Ordinal); //Windows 按名称返回，Linux 不排序
 
       if (images.Length == 0)
         return 1;

@@ -784,7 +784,9 @@ namespace selreTia
                     ShowRegionTip();
 
                     pictureBoxImage.Image = OMRUtils.BufferToImage(backupImage);  // the lines are in the sheet's pixels: scale them against it
+                    var classfyShown = classfySettings;  // the classification regions are already at the shown scale
                     Scaling(scalerValues[currentScalerIndex]);
+                    classfySettings = classfyShown;
                     ShowImage();
                 }
             });
