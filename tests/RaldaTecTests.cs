@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using raldaTec;
 using Xunit;
@@ -86,6 +87,8 @@ namespace Syvivia.Tests
         /// <summary>Picks the picture in Form1's file dialog, as the user does.</summary>
         private void PickPicture()
         {
+            // Mono's dialog opens in the folder of its last use, else in $HOME/Desktop; when that folder is gone, Open stops at a message box
+            ((OpenFileDialog)typeof(Form1).GetField("openFileDialog", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).InitialDirectory = AppDomain.CurrentDomain.BaseDirectory;
             Answering(Get<Button>(form, "btnImage"), f =>
             {
                 Controls(f).OfType<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = picture;
