@@ -449,6 +449,10 @@ namespace velmeVik
 
         private void Form1_FormClosing(object sender, FormClosingEventArgs e)
         {
+            if (e.CloseReason == CloseReason.WindowsShutDown)
+            {
+                return;
+            }
             this.WindowState = FormWindowState.Minimized;
             this.ShowInTaskbar = false;
             e.Cancel = true;
