@@ -120,7 +120,7 @@ namespace velmeVik
                 {
                     string uipath = Path.Combine(appletPath, string.Format("{0}.exe", name));
                     string safeArgument = "\"" + formidx.Replace("\"", string.Empty).TrimEnd('\\') + "\"";
-                    openExe(uipath, safeArgument, false);
+                    if (name == Path.GetFileName(name) && isInsideFolder(appletPath, uipath)) openExe(uipath, safeArgument, false);
                 }
             }
         }
