@@ -55,7 +55,7 @@ namespace velmeVik
         {
             bool result = true;
             byte[] fileBytes = null;
-            using( FileStream fs = File.Open( filePath,FileMode.Open ) )
+            using( FileStream fs = File.Open( filePath,FileMode.Open,FileAccess.Read,FileShare.ReadWrite ) )
             {
                 fileBytes = new byte[fs.Length];
                 fs.Read( fileBytes,0,(int)fs.Length );
@@ -97,7 +97,7 @@ namespace velmeVik
         {
             bool result = true;
             byte[] fileBytes = null;
-            using( FileStream fs = File.Open( filePath,FileMode.Open ) )
+            using( FileStream fs = File.Open( filePath,FileMode.Open,FileAccess.Read,FileShare.ReadWrite ) )
             {
                 fileBytes = new byte[fs.Length];
                 fs.Read( fileBytes,0,(int)fs.Length );
@@ -336,7 +336,7 @@ namespace velmeVik
             if( !File.Exists( filePath ) )
                 return null;
             string md5 = string.Empty;
-            using( FileStream fs = File.Open( filePath,FileMode.Open ) )
+            using( FileStream fs = File.Open( filePath,FileMode.Open,FileAccess.Read,FileShare.ReadWrite ) )
             {
                 md5 = OssUtils.ComputeContentMd5( fs,fs.Length );
             }
@@ -356,7 +356,7 @@ namespace velmeVik
             if( !File.Exists( filePath ) )
                 return null;
             string md5 = string.Empty;
-            using( FileStream fs = File.Open( filePath,FileMode.Open ) )
+            using( FileStream fs = File.Open( filePath,FileMode.Open,FileAccess.Read,FileShare.ReadWrite ) )
             {
                 md5 = OssUtils.ComputeContentMd5( fs,fs.Length );
             }
@@ -384,7 +384,7 @@ namespace velmeVik
         public static List<string> GetDownloadAddress( List<string> ossPaths,string ossserver,string token )
         {
             List<string> results = new List<string>();
-            string formData = string.Format( "_syvivia_document={0}",JsonMapper.ConvertToJsonData( ossPaths ).ToJson() );
+            string formData = string.Format( "_syvivia_document={0}",HttpUtility.UrlEncode( JsonMapper.ConvertToJsonData( ossPaths ).ToJson(),Encoding.GetEncoding( "utf-8" ) ) );
             byte[] bodyBytes = Encoding.UTF8.GetBytes( formData );
             try
             {
@@ -421,7 +421,7 @@ namespace velmeVik
             List<string> results = new List<string>();
             JsonData prefixData = new JsonData( JsonType.Object );
             prefixData["prefix"] = prefix;
-            string formData = string.Format( "_syvivia_document={0}",prefixData.ToJson() );
+            string formData = string.Format( "_syvivia_document={0}",HttpUtility.UrlEncode( prefixData.ToJson(),Encoding.GetEncoding( "utf-8" ) ) );
             byte[] bodyBytes = Encoding.UTF8.GetBytes( formData );
             try
             {
