@@ -773,11 +773,9 @@ namespace selreTia
         {
             Image image = null;
             byte[] buffer = File.ReadAllBytes(FilePath);
-            using (MemoryStream ms = new MemoryStream(buffer))
-            {
-                image = Image.FromStream(ms);
-
-            }
+            // The stream stays open for the lifetime of the image, which may decode from it lazily.
+            MemoryStream ms = new MemoryStream(buffer);
+            image = Image.FromStream(ms);
             return image;
         }
 
