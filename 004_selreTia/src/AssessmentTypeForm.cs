@@ -251,6 +251,7 @@ namespace selreTia
             VerifyModifications();
             
 
+            if (dgvTHDADF.SelectedRows.Count == 0 || (rbContent.Checked == false && rbAnswer.Checked == false)) return;
             currentItemIndex--;
             // Stepping before the first piece puts the index back to 0 and closes the dialog with
             // OK. FormClosed then reports that index.
@@ -273,6 +274,7 @@ namespace selreTia
         {
             VerifyModifications();
 
+            if (dgvTHDADF.SelectedRows.Count == 0 || (rbContent.Checked == false && rbAnswer.Checked == false)) return;
             currentItemIndex++;
             // Past the last piece, the index stays on the last one and the dialog closes with OK.
             if (currentItemIndex >= qItems.Count)
