@@ -619,6 +619,7 @@ namespace selreTia
       };
 
       e.Graphics.DrawImage(image, destRect, srcRect, GraphicsUnit.Pixel);
+      image.Dispose();
     }
 
     protected override void Dispose(bool disposing)
