@@ -142,9 +142,10 @@ namespace selreTia
             TH = source.TH;
             Type = source.Type;
             // InnerTHList is shared by reference with the source, not copied. HWABCDBlocks is
-            // copied element by element. ItemCellMatrix is not carried over, so the copy always
-            // starts with an empty matrix and ItemRegion falls back to the grid layout.
+            // copied element by element. ItemCellMatrix is copied into a new list holding the
+            // same cell entries as the source.
             InnerTHList = source.InnerTHList;
+            ItemCellMatrix = new List<ObjectiveItemCellsF>(source.ItemCellMatrix);
             HWABCDBlocks = new List<RectangleF>();
             foreach (var r in source.HWABCDBlocks)
                 HWABCDBlocks.Add(r);
