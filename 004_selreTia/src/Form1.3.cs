@@ -66,9 +66,9 @@ namespace selreTia
 			else
 			{
 				List<Region> regions = CalculateRegions();
-				// Substring match: the first region whose TH contains this setting's TH is taken.
+				// The first region whose TH equals this setting's TH, or lists it as one part, is taken.
 				// A compound region such as "3;4" also matches "3".
-				Region region = regions.Find(r => r.TH.IndexOf(setting.TH) >= 0);
+				Region region = regions.Find(r => r.TH == setting.TH || r.TH.Split(';').Contains(setting.TH));
 				if (region == null) return;
 				// A saved order is applied only when it lists exactly as many indices as the
 				// region has rectangles. After re-cutting, a stale order is ignored and the
@@ -122,7 +122,7 @@ namespace selreTia
 			else
 			{
 				List<Region> regions = CalculateRegions();
-				Region region = regions.Find(r => r.TH.IndexOf(setting.TH) >= 0);
+				Region region = regions.Find(r => r.TH == setting.TH || r.TH.Split(';').Contains(setting.TH));
 				if (region == null)
 				{
 					return;
@@ -153,15 +153,15 @@ namespace selreTia
 					DialogResult dr = form.ShowDialog();
 					if (dr == DialogResult.OK)
 					{
-						// Orders are keyed by the setting's TH, and the preview looks them up by
-						// region TH. The two must stay equal for a saved order to take effect.
-						if (modifiedRegions.ContainsKey(setting.TH))
+						// Orders are keyed by the region's TH, the same key the preview looks
+						// them up by.
+						if (modifiedRegions.ContainsKey(region.TH))
 						{
-							modifiedRegions[setting.TH] = form.Orders;
+							modifiedRegions[region.TH] = form.Orders;
 						}
 						else
 						{
-							modifiedRegions.Add(setting.TH, form.Orders);
+							modifiedRegions.Add(region.TH, form.Orders);
 						}
 						isModified = true;
 					}
@@ -487,7 +487,7 @@ namespace selreTia
 						RectangleF rect = Utils.ScalingRegion(form.ParentRectangle, ratio);
 						Rectangle imageRect = new Rectangle(0, 0, pictureBoxImage.Image.Width - 2, pictureBoxImage.Image.Height - 2);
 						rect.Intersect(imageRect);
-						objectiveSettings.RemoveAll(setting => setting.TH == rs.TH);
+						objectiveSettings.RemoveAll(setting => SortObjectiveThstring(setting.TH) == rs.TH);
 						List<ObjectiveItemSettingF> formSettings = JsonMapper.ParseFromJsonData<List<ObjectiveItemSettingF>>(form.ObjectiveItemSettingString);
 						formSettings = formSettings.ConvertAll(setting =>
 						{
