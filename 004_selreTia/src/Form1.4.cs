@@ -294,7 +294,7 @@ namespace selreTia
                 {
                     bitmap.Save(mt, ImageFormat.Jpeg);
                     backupImage = OMRUtils.ImageToBuffer(bitmap);  // JPEG with its DPI: under Mono a new Bitmap has none and Save writes none, and a 0-DPI sheet is not drawn
-                    pictureBoxImage.Image = Image.FromStream(mt);
+                    pictureBoxImage.Image = Image.FromStream(new MemoryStream(backupImage));
                 }
                 gs.Dispose();
                 bitmap.Dispose();
