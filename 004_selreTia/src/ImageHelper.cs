@@ -140,6 +140,8 @@ namespace selreTia
         }
         public void Dispose()
         {
+            if (_dic == null)
+                return;
             // Crops are owned by the cache and disposed together with their parent.
             foreach (var item in _dic)
             {
@@ -149,8 +151,8 @@ namespace selreTia
                 _buffer = null;
             if (_img != null)
                 _img.Dispose();
-            // After Dispose the cache is null, so any later CutImage or Dispose call throws a
-            // NullReferenceException.
+            // After Dispose the cache is null, so any later CutImage call throws a
+            // NullReferenceException; a later Dispose call does nothing.
             _dic = null;
             GC.SuppressFinalize(this);
         }
@@ -187,7 +189,7 @@ namespace selreTia
         public void Save(Stream stream, ImageCodecInfo codeInfo, EncoderParameters parameter)
         {
             InstanceImage();
-            bool isCutImage = ((_img.Flags >> 16) % 2 == 1);
+            bool isCutImage = ((_img.Flags >> 16) % 2 == 1) && !_img.FrameDimensionsList.Contains(FrameDimension.Time.Guid);
             if (isCutImage)//裁剪过图片的，保存位图与实际范围不一致，需要重新
             {
                 Size size = GetSize();
@@ -255,14 +257,11 @@ namespace selreTia
         /// <returns></returns>
         void InstanceImage()
         {
-            // Builds a Bitmap from a MemoryStream that is disposed right away; the bitmap is used
-            // here only after the stream is closed.
+            // Builds a Bitmap from a MemoryStream that stays open for the bitmap's lifetime.
             if (_img == null)
             {
-                using (MemoryStream ms = new System.IO.MemoryStream(_buffer))
-                {
-                    _img = new Bitmap(ms);
-                }
+                MemoryStream ms = new System.IO.MemoryStream(_buffer);
+                _img = new Bitmap(ms);
             }
         }
         /// <summary>
