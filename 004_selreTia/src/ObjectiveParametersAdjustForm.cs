@@ -58,10 +58,10 @@ namespace selreTia
                 // Growing the bubble width shrinks horizontal spacing by the same amount, keeping
                 // the pitch w + hs fixed: w 10, hs 5, step 1 gives w 11, hs 4. Height pairs with
                 // vertical spacing likewise.
-                if (step[2] != 0 && w > currentScalar)
-                    step[4] = -step[2];
-                if (step[3] != 0 && h > currentScalar)
-                    step[5] = -step[3];
+                if (step[2] != 0)
+                    step[4] = w > currentScalar ? -step[2] : 0;
+                if (step[3] != 0)
+                    step[5] = h > currentScalar ? -step[3] : 0;
 
                 // 原始数据增减调整
                 x += step[0];
