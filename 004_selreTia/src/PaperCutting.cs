@@ -285,11 +285,11 @@ namespace selreTia
             {
                 float left = verticalLines[i].X1;
                 float right = verticalLines[i + 1].X2;
-                foreach (int col in cols)
+                foreach (int col in cols.Distinct())
                 {
-                    // A col value shared by several entries puts duplicates in cols, so the same
-                    // boxes are processed again and identical horizontal lines are emitted more
-                    // than once.
+                    // A col value shared by several entries is visited only once here, so the same
+                    // boxes are not processed again and no horizontal line is emitted more than
+                    // once.
                     List<RectangleColumn> currentColumns = rectangleColumns.FindAll(r => r.col == col);
                     foreach (var currentColumn in currentColumns)
                     {
