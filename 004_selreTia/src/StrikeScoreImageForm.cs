@@ -228,9 +228,7 @@ namespace selreTia
         void pictureBoxImage_MouseDoubleClick(object sender, MouseEventArgs e)
         {
             // Needs the point inside both a score region and one of its cells.
-            List<RectangleF> scoreRegions = getAllRegions();
-            
-            int scoreRectangleIndex = scoreRegions.FindIndex(v=>v.Contains(e.Location));
+            int scoreRectangleIndex = extractScoreSettings.FindIndex(s => s.Rects.Count > 0 && s.Rects.First().Contains(e.Location));
             if(scoreRectangleIndex<0) return;
             
             ExtractScoreSettingF extractScoreSetting = extractScoreSettings[scoreRectangleIndex];
@@ -328,8 +326,7 @@ namespace selreTia
             }
             if (e.Button == MouseButtons.Right)
             {
-                List<RectangleF> scoreRegions = getAllRegions();
-                int scoreRectangleIndex = scoreRegions.FindIndex(r => r.Contains(e.X, e.Y));
+                int scoreRectangleIndex = extractScoreSettings.FindIndex(s => s.Rects.Count > 0 && s.Rects.First().Contains(e.X, e.Y));
                 if (scoreRectangleIndex < 0) return;
                 
                 ExtractScoreSettingF extractScoreSetting = extractScoreSettings[scoreRectangleIndex];
@@ -536,11 +533,10 @@ namespace selreTia
                             extractScoreSettings[index].Rects[0] = rect;
                         }
 
-                        List<RectangleF> scoreRegions = getAllRegions();
-                        if (scoreRegions.Count > 0)
+                        if (index >= 0)
                         {
-                            // Cling and Setup act on the last entry of getAllRegions.
-                            int regionIndex = scoreRegions.Count - 1;
+                            // Cling and Setup act on the setting that received the new box.
+                            int regionIndex = index;
                             if (cbCling.Checked)
                             {
                                 Cling(regionIndex);
@@ -760,8 +756,7 @@ namespace selreTia
         /// <param name="regionIndex"></param>
         void Cling(int regionIndex)
         {
-            List<RectangleF> scoreRegions = getAllRegions();
-            RectangleF rect = scoreRegions[regionIndex];
+            RectangleF rect = extractScoreSettings[regionIndex].Rects[0];
             // The crop is cut from the unprocessed imageContent, not from the displayed image.
             // parseSurroundRegion returns bounds relative to the crop, so they are shifted by the
             // region's origin: a region at (100, 200) with bounds (3, 4, 50, 20) becomes (103,
@@ -972,6 +967,7 @@ namespace selreTia
             string[] tags = tag.Split(new char[]{','});
             int rcindex = int.Parse(tags[0]);
             int frindex = int.Parse(tags[1]);
+            if (frindex < 0) return;
             LocateFrameTool(rcindex,frindex);
         }
         
