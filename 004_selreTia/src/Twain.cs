@@ -469,53 +469,62 @@ namespace selreTia
 
       TwCapability twCapaDpi = new TwCapability(TwCap.ImageResXxc);
       TwRC twrcDpi = DScap(twAppID, twDSID, TwDG.Control, TwDAT.Capability, TwMSG.Get, twCapaDpi);
-      IntPtr pCapDataDpi = GlobalLock(twCapaDpi.Handle);
-      short conTypeDpi = twCapaDpi.ConType;
-
-      // An enumeration container starts with a 2-byte item type, then 4-byte item count, current
-      // index and default index, so the items begin at offset 14.
-      short Item2Dpi    = Marshal.ReadInt16(pCapDataDpi, 0);
-      int nNumItemsDpi  = Marshal.ReadInt32(pCapDataDpi, 2);
-      int CurrentIndexDpi = Marshal.ReadInt32(pCapDataDpi, 6);
-      int DefaultIndexDpi = Marshal.ReadInt32(pCapDataDpi, 10);
-
-      List<int> dpiValues = new List<int>();
-
-      for (int i = 0; i < nNumItemsDpi; i++)
+      // dpi keeps the value passed in unless the source returns an enumeration container.
+      if (twrcDpi == TwRC.Success)
       {
-        // Each resolution item is read as 4 bytes, the item size this loop assumes for this
-        // container.
-        int iValue = Marshal.ReadInt32(pCapDataDpi, 14 + i * 4);
-        dpiValues.Add(iValue);
+        IntPtr pCapDataDpi = GlobalLock(twCapaDpi.Handle);
+        short conTypeDpi = twCapaDpi.ConType;
+
+        if ((TwOn)conTypeDpi == TwOn.Enum)
+        {
+          // An enumeration container starts with a 2-byte item type, then 4-byte item count, current
+          // index and default index, so the items begin at offset 14.
+          short Item2Dpi    = Marshal.ReadInt16(pCapDataDpi, 0);
+          int nNumItemsDpi  = Marshal.ReadInt32(pCapDataDpi, 2);
+          int CurrentIndexDpi = Marshal.ReadInt32(pCapDataDpi, 6);
+          int DefaultIndexDpi = Marshal.ReadInt32(pCapDataDpi, 10);
+
+          List<int> dpiValues = new List<int>();
+
+          for (int i = 0; i < nNumItemsDpi; i++)
+          {
+            // Each resolution item is read as 4 bytes, the item size this loop assumes for this
+            // container.
+            int iValue = Marshal.ReadInt32(pCapDataDpi, 14 + i * 4);
+            dpiValues.Add(iValue);
+          }
+
+          // Only the current value is reported. CurrentIndex must be within the item count read above,
+          // or the list lookup throws.
+          dpi = dpiValues[CurrentIndexDpi];
+        }
+
+        // The container handle returned by a Get belongs to the application, so it is unlocked and
+        // freed once it has been read.
+        GlobalUnlock(twCapaDpi.Handle);
+        GlobalFree(twCapaDpi.Handle);
+        twCapaDpi.Handle = IntPtr.Zero;
       }
-
-      // Only the current value is reported. CurrentIndex must be within the item count read above,
-      // or the list lookup throws.
-      dpi = dpiValues[CurrentIndexDpi];
-
-
-      // The container handle returned by a Get belongs to the application, so it is unlocked and
-      // freed once it has been read.
-      GlobalUnlock(twCapaDpi.Handle);
-      GlobalFree(twCapaDpi.Handle);
-      twCapaDpi.Handle = IntPtr.Zero;
 
 
       TwCapability twCapaSide = new TwCapability(TwCap.DuplexEnabled);
       TwRC twrcSide = DScap(twAppID, twDSID, TwDG.Control, TwDAT.Capability, TwMSG.Get, twCapaSide);
-      IntPtr pCapDataSide = GlobalLock(twCapaSide.Handle);
-      short conTypeSide = twCapaSide.ConType;
-
-      short Item2Side = Marshal.ReadInt16(pCapDataSide, 0);
-      // A one-value container holds the 2-byte item type first, so the boolean value sits at
-      // offset 2. Zero means simplex (side 1) and 1 means duplex (side 2).
-      byte Item1Side = Marshal.ReadByte(pCapDataSide, 2);
       side = 1;
-      if (Item1Side == 1) side = 2;
+      if (twrcSide == TwRC.Success)
+      {
+        IntPtr pCapDataSide = GlobalLock(twCapaSide.Handle);
+        short conTypeSide = twCapaSide.ConType;
 
-      GlobalUnlock(twCapaSide.Handle);
-      GlobalFree(twCapaSide.Handle);
-      twCapaSide.Handle = IntPtr.Zero;
+        short Item2Side = Marshal.ReadInt16(pCapDataSide, 0);
+        // A one-value container holds the 2-byte item type first, so the boolean value sits at
+        // offset 2. Zero means simplex (side 1) and 1 means duplex (side 2).
+        byte Item1Side = Marshal.ReadByte(pCapDataSide, 2);
+        if (Item1Side == 1) side = 2;
+
+        GlobalUnlock(twCapaSide.Handle);
+        GlobalFree(twCapaSide.Handle);
+        twCapaSide.Handle = IntPtr.Zero;
+      }
 
 
       TwCapability twCapaColor = new TwCapability(TwCap.PixelType);
