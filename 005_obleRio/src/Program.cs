@@ -45,26 +45,33 @@ namespace obleRio
             using (StreamWriter writer = new StreamWriter(ctx.Response.OutputStream, Encoding.UTF8))
             {
                 int state = 0;
-                var filepath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Syvivia");
-                var file = Path.Combine(filepath, query + ".txt");
-                if (!File.Exists(file))
+                try
                 {
-                    if (query == "invoke")
+                    var filepath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Syvivia");
+                    var file = Path.Combine(filepath, query + ".txt");
+                    if (!File.Exists(file))
                     {
-                        state = 100;
+                        if (query == "invoke")
+                        {
+                            state = 100;
+                        }
+                        else
+                        {
+                            state = -1;
+                        }
                     }
                     else
                     {
-                        state = -1;
+                        var str = File.ReadAllText(file);
+                        if (!int.TryParse(str,out state))
+                        {
+                            state = -1;
+                        }
                     }
                 }
-                else
+                catch (Exception)
                 {
-                    var str = File.ReadAllText(file);
-                    if (!int.TryParse(str,out state))
-                    {
-                        state = -1;
-                    }
+                    state = -1;
                 }
                 writer.Write(state);
             }
