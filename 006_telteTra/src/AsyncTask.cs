@@ -33,9 +33,19 @@ namespace telteTra
         {
             AsyncCallback asyncCallback = new AsyncCallback((IAsyncResult ar) =>
             {
-                // EndInvoke runs on the pool thread; if func threw, the exception is rethrown
-                // here, and funcCallback is never invoked.
-                T val = func.EndInvoke(ar);
+                // EndInvoke runs on the pool thread; if func threw, the exception is caught
+                // here and handed to the control's thread, where the program's
+                // ThreadException handler records it, and funcCallback is never invoked.
+                T val;
+                try
+                {
+                    val = func.EndInvoke(ar);
+                }
+                catch (Exception ex)
+                {
+                    control?.BeginInvoke((Action)(() => Application.OnThreadException(ex)));
+                    return;
+                }
 
                 if (control != null && funcCallback != null)
                 {
