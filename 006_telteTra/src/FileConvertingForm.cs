@@ -882,7 +882,7 @@ namespace telteTra
                 // The count after the last full-width colon, e.g. "图像转换出错=>...：3 / 10" gives 3.
                 string s1 = btnProcess.Text.Substring(btnProcess.Text.LastIndexOf('：') + 1);
                 string s2 = s1.Split('/')[0].Trim();
-                fileCount = int.Parse(s2);
+                fileCount += int.Parse(s2);
             }
         }
 
