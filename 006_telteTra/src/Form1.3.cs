@@ -437,10 +437,8 @@ $"1、请在【ISR系列扫描仪配置程序】对话框中按照【扫描模�
                         // The file is read into memory and decoded from a MemoryStream, so the jpg
                         // is not held open on disk while it is displayed.
                         var stream1 = File.ReadAllBytes(imgfilename);
-                        using (MemoryStream ms1 = new MemoryStream(stream1))
-                        {
-                            pictureBoxImage.Image = System.Drawing.Image.FromStream(ms1);
-                        }
+                        MemoryStream ms1 = new MemoryStream(stream1);
+                        pictureBoxImage.Image = System.Drawing.Image.FromStream(ms1);
                         var f = new FileInfo(imgfilename);
                         fileStatus.State = 0;
                         int lw = pictureBoxImage.Image.Width;
@@ -485,10 +483,8 @@ $"1、请在【ISR系列扫描仪配置程序】对话框中按照【扫描模�
                         fileStatus.State = 2;
 
                         var stream2 = File.ReadAllBytes(errorimgfilename);
-                        using (MemoryStream ms2 = new MemoryStream(stream2))
-                        {
-                            pictureBoxErrorImage.Image = System.Drawing.Image.FromStream(ms2);
-                        }
+                        MemoryStream ms2 = new MemoryStream(stream2);
+                        pictureBoxErrorImage.Image = System.Drawing.Image.FromStream(ms2);
                         var f = new FileInfo(errorimgfilename);
                         fileStatus.State = 0;
                         int rw = pictureBoxErrorImage.Image.Width;
