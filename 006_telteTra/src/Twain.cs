@@ -568,46 +568,60 @@ namespace telteTra
             // 扫描分辨率
             TwCapability cap_res = new TwCapability(TwCap.XResolution);
             TwRC rc = DScap(twAppID, twDSID, TwDG.Control, TwDAT.Capability, TwMSG.Get, cap_res);
-            IntPtr pbuffer = GlobalLock(cap_res.Handle);
-
-            short capType = cap_res.ConType;
-            // The enumeration container is laid out as a 2-byte item type followed by 4-byte
-            // fields at offsets 2, 6 and 10, with the items starting at offset 14. The resolutions
-            // are read as 4-byte values.
-            short itemType = Marshal.ReadInt16(pbuffer, 0);
-            Int32 numItems = Marshal.ReadInt32(pbuffer, 2);
-            Int32 currItem = Marshal.ReadInt32(pbuffer, 6);
-            Int32 itemSize = Marshal.ReadInt32(pbuffer, 10);
-
-            List<int> resolutions = new List<int>();
-
-            for (int i = 0; i < numItems; i++)
+            // dpi keeps the value passed in unless the source returns an enumeration container (4).
+            if (rc == TwRC.Success)
             {
-                var res = Marshal.ReadInt32(pbuffer, 14 + i * 4);
-                resolutions.Add(res);
-            }
-            // currItem is an index into the item list, not a value. It must be below numItems or
-            // the list lookup throws.
-            dpi = resolutions[currItem];
+                IntPtr pbuffer = GlobalLock(cap_res.Handle);
 
-            GlobalUnlock(cap_res.Handle);
-            GlobalFree(cap_res.Handle);
-            cap_res.Handle = IntPtr.Zero;
+                short capType = cap_res.ConType;
+                if (capType == 4)
+                {
+                    // The enumeration container is laid out as a 2-byte item type followed by 4-byte
+                    // fields at offsets 2, 6 and 10, with the items starting at offset 14. The resolutions
+                    // are read as 4-byte values.
+                    short itemType = Marshal.ReadInt16(pbuffer, 0);
+                    Int32 numItems = Marshal.ReadInt32(pbuffer, 2);
+                    Int32 currItem = Marshal.ReadInt32(pbuffer, 6);
+                    Int32 itemSize = Marshal.ReadInt32(pbuffer, 10);
+
+                    List<int> resolutions = new List<int>();
+
+                    for (int i = 0; i < numItems; i++)
+                    {
+                        var res = Marshal.ReadInt32(pbuffer, 14 + i * 4);
+                        resolutions.Add(res);
+                    }
+                    // currItem is an index into the item list, not a value. It must be below numItems or
+                    // the list lookup throws.
+                    dpi = resolutions[currItem];
+                }
+
+                GlobalUnlock(cap_res.Handle);
+                GlobalFree(cap_res.Handle);
+                cap_res.Handle = IntPtr.Zero;
+            }
 
             // 双面扫描
             TwCapability cap_duplex = new TwCapability(TwCap.DuplexEnabled);
             TwRC rc2 = DScap(twAppID, twDSID, TwDG.Control, TwDAT.Capability, TwMSG.Get, cap_duplex);
-            IntPtr pbuffer2 = GlobalLock(cap_duplex.Handle);
+            if (rc2 == TwRC.Success)
+            {
+                IntPtr pbuffer2 = GlobalLock(cap_duplex.Handle);
 
-            short capType2 = cap_duplex.ConType;
-            short itemType2 = Marshal.ReadInt16(pbuffer2, 0);
-            byte val = Marshal.ReadByte(pbuffer2, 2);
-            // A duplex flag of 1 is reported as 2 sides and anything else as 1. This uses the same
-            // convention as nSide.
-            side = val == 1 ? 2 : 1; // 0单面1双面
-            GlobalUnlock(cap_duplex.Handle);
-            GlobalFree(cap_duplex.Handle);
-            cap_duplex.Handle = IntPtr.Zero;
+                short capType2 = cap_duplex.ConType;
+                short itemType2 = Marshal.ReadInt16(pbuffer2, 0);
+                byte val = Marshal.ReadByte(pbuffer2, 2);
+                // A duplex flag of 1 is reported as 2 sides and anything else as 1. This uses the same
+                // convention as nSide.
+                side = val == 1 ? 2 : 1; // 0单面1双面
+                GlobalUnlock(cap_duplex.Handle);
+                GlobalFree(cap_duplex.Handle);
+                cap_duplex.Handle = IntPtr.Zero;
+            }
+            else
+            {
+                side = 1;
+            }
 
             // 扫描仪颜色
             TwCapability cap_bit = new TwCapability(TwCap.IPixelType);
@@ -653,8 +667,12 @@ namespace telteTra
             Int32 itemSize4 = Marshal.ReadInt32(pbuffer4, 10);
             // This maps the current enumeration index linearly onto -1000..1000. For example, with
             // 21 items and current index 10: 10 * 2000 / 20 - 1000 = 0. The formula needs at least
-            // two items to divide by a non-zero count.
-            var val4 = 1.0 * currItem4 * (maxBright - minBright) / (numItems4 - 1) + minBright;
+            // two items to divide by a non-zero count. A one-value container (5) holds the FIX32
+            // value at offset 2, a range (6) its current value at offset 18.
+            var val4 = capType4 == 5 ? ReadFix32(pbuffer4, 2)
+                : capType4 == 6 ? ReadFix32(pbuffer4, 18)
+                : numItems4 < 2 ? ReadFix32(pbuffer4, 14 + currItem4 * 4)
+                : 1.0 * currItem4 * (maxBright - minBright) / (numItems4 - 1) + minBright;
             brightness = (int)Math.Round(val4, 0);
 
             GlobalUnlock(cap_bright.Handle);
@@ -675,7 +693,10 @@ namespace telteTra
             Int32 itemSize5 = Marshal.ReadInt32(pbuffer5, 10);
             // This uses the same index-to-range mapping as brightness. With 11 items and current
             // index 8: 8 * 2000 / 10 - 1000 = 600.
-            var val5 = 1.0 * currItem5 * (maxContrast - minContrast) / (numItems5 - 1) + minContrast;
+            var val5 = capType5 == 5 ? ReadFix32(pbuffer5, 2)
+                : capType5 == 6 ? ReadFix32(pbuffer5, 18)
+                : numItems5 < 2 ? ReadFix32(pbuffer5, 14 + currItem5 * 4)
+                : 1.0 * currItem5 * (maxContrast - minContrast) / (numItems5 - 1) + minContrast;
             contrast = (int)Math.Round(val5, 0);
 
             GlobalUnlock(cap_contrast.Handle);
@@ -683,6 +704,12 @@ namespace telteTra
             cap_contrast.Handle = IntPtr.Zero;
 
             return true;
+        }
+
+        // Reads a FIX32 value (signed whole part, unsigned fraction) at the given offset.
+        private static double ReadFix32(IntPtr p, int offset)
+        {
+            return Marshal.ReadInt16(p, offset) + (ushort)Marshal.ReadInt16(p, offset + 2) / 65536.0;
         }
 
         // 设置扫描仪功能
