@@ -66,10 +66,9 @@ namespace telteTra
             }
 
             //OSS_PROXY 服务器失败次数达到上限时
-            if (this.ossProxyServerFailNum >= MAX_ALLOW_FAIL_NUM)
+            if (this.ossServer1FailNum >= MAX_ALLOW_FAIL_NUM && this.ossProxyServerFailNum >= MAX_ALLOW_FAIL_NUM)
             {
-                // The proxy limit is checked before the OSS one. Once it is reached the proxy is
-                // never tried again, so its counter cannot reset for the life of this instance.
+                // Both the OSS and the proxy limits are reached, so only the web API is used.
                 return UploadUseSyvivia(input, shortfilename);
             }
 
