@@ -164,6 +164,7 @@ namespace dorveRio
                     foreach (Process process in plist)
                     {
                         process.Kill();
+                        process.WaitForExit();
                     }
                 }
             }
