@@ -53,7 +53,7 @@ namespace dorveRio
         {
             bool isSuccess = true;
             byte[] fileBytes = null;
-            using (System.IO.FileStream fsOfficeInstaller = System.IO.File.Open(filePath, System.IO.FileMode.Open))
+            using (System.IO.FileStream fsOfficeInstaller = System.IO.File.Open(filePath, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
             {
                 // The whole file is held in memory as one array.
                 fileBytes = new byte[fsOfficeInstaller.Length];
@@ -102,7 +102,7 @@ namespace dorveRio
         {
             bool isSuccess = true;
             byte[] fileBytes = null;
-            using (System.IO.FileStream fsOfficeInstaller = System.IO.File.Open(filePath, System.IO.FileMode.Open))
+            using (System.IO.FileStream fsOfficeInstaller = System.IO.File.Open(filePath, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
             {
                 fileBytes = new byte[fsOfficeInstaller.Length];
                 fsOfficeInstaller.Read(fileBytes, 0, (int)fsOfficeInstaller.Length);
@@ -274,7 +274,7 @@ namespace dorveRio
         public static List<string> GetDownloadAddress(List<string> ossPaths, string ossserver, string token)
         {
             var results = new List<string>();
-            string bodyString = string.Format("_syvivia_document={0}", JsonMapper.ConvertToJsonData<List<string>>(ossPaths).ToJson());
+            string bodyString = string.Format("_syvivia_document={0}", System.Web.HttpUtility.UrlEncode(JsonMapper.ConvertToJsonData<List<string>>(ossPaths).ToJson(), Encoding.GetEncoding("utf-8")));
             var bodyBytes = Encoding.UTF8.GetBytes(bodyString);
 
             try
@@ -312,7 +312,7 @@ namespace dorveRio
 
             JsonData jd = new JsonData(JsonType.Object);
             jd["prefix"] = prefix;
-            string bodyString = string.Format("_syvivia_document={0}", jd.ToJson());
+            string bodyString = string.Format("_syvivia_document={0}", System.Web.HttpUtility.UrlEncode(jd.ToJson(), Encoding.GetEncoding("utf-8")));
             var bodyBytes = Encoding.UTF8.GetBytes(bodyString);
 
             try
