@@ -52,7 +52,7 @@ namespace selreTia
             // read-failure text.
             string result = string.Empty;
             byte[] fileBytes = null;
-            using (var fs = File.Open(filePath, FileMode.Open))
+            using (var fs = File.Open(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
             {
                 fileBytes = new byte[fs.Length];
                 // A single Read may return fewer bytes than requested; the unread tail would stay
@@ -94,7 +94,7 @@ namespace selreTia
         {
             bool result = true;
             byte[] fileBytes = null;
-            using (var fs = File.Open(filePath, FileMode.Open))
+            using (var fs = File.Open(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
             {
                 fileBytes = new byte[fs.Length];
                 fs.Read(fileBytes, 0, (int)fs.Length);
@@ -331,9 +331,7 @@ namespace selreTia
         public static List<string> GetDownloadAddress(List<string> ossPaths, string ossserver, string token)
         {
             List<string> results = new List<string>();
-            // Unlike the upload request, this JSON is not URL-encoded, so paths holding '&', '+'
-            // or '%' reach the server altered.
-            string urldata = string.Format("_syvivia_document={0}", JsonMapper.ConvertToJsonData(ossPaths).ToJson());
+            string urldata = string.Format("_syvivia_document={0}", HttpUtility.UrlEncode(JsonMapper.ConvertToJsonData(ossPaths).ToJson(), Encoding.GetEncoding("utf-8")));
             byte[] bodyBytes = Encoding.UTF8.GetBytes(urldata);
             try
             {
@@ -368,7 +366,7 @@ namespace selreTia
         public static void GetDownloadAddressAsync(List<string> ossPaths, string ossserver, string token, Action<List<string>> actionCallBack)
         {
             List<string> results = new List<string>();
-            string urldata = string.Format("_syvivia_document=" + JsonMapper.ConvertToJsonData(ossPaths).ToJson());
+            string urldata = string.Format("_syvivia_document=" + HttpUtility.UrlEncode(JsonMapper.ConvertToJsonData(ossPaths).ToJson(), Encoding.GetEncoding("utf-8")));
             byte[] bodyBytes = Encoding.UTF8.GetBytes(urldata);
 
             string resuri = ossserver + "/auth/DownloadUrl?token=" + token;
