@@ -54,11 +54,7 @@ namespace selreTia
 
 		private void BigSizeImageForm_Load(object sender, EventArgs e)
 		{
-			Image peroidImage = null;
-			using (MemoryStream stream = new MemoryStream(imageContent))
-			{
-				peroidImage = Image.FromStream(stream);
-			}
+			Image peroidImage = OMRUtils.BufferToImage(imageContent);
 			// Adding 0.5 before the truncating cast rounds to the nearest pixel, so 1000.6 becomes
 			// 1001.
 			Bitmap bmp = new Bitmap((int)(parentRectangle.Width + 0.5), (int)(parentRectangle.Height + 0.5));
@@ -321,7 +317,7 @@ namespace selreTia
 				using (MemoryStream outStream = new MemoryStream())
 				{
 					bmp.Save(outStream, ImageFormat.Jpeg);
-					Image img = Image.FromStream(outStream);
+					Image img = OMRUtils.BufferToImage(outStream.ToArray());
 					return img;
 				}
 
@@ -496,11 +492,7 @@ namespace selreTia
 			}
 			else
 			{
-				Image baseImg = null;
-				using (MemoryStream stream = new MemoryStream(imageContent))
-				{
-					baseImg = Image.FromStream(stream);
-				}
+				Image baseImg = OMRUtils.BufferToImage(imageContent);
 				int nWidth = Convert.ToInt32(baseImg.Width * newScaler + 0.5);
 				int nHeight = Convert.ToInt32(baseImg.Height * newScaler + 0.5);
 				Bitmap nBmp = new Bitmap(nWidth, nHeight);

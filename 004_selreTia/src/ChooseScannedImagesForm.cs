@@ -283,10 +283,7 @@ namespace selreTia
       // The file is read into memory first so the Image does not hold the file open. Closed
       // deletes these files.
       var imageBin = File.ReadAllBytes(file);
-      using (MemoryStream ms = new MemoryStream(imageBin))
-      {
-        image = Image.FromStream(ms);
-      }
+      image = OMRUtils.BufferToImage(imageBin);
       return image;
     }
 

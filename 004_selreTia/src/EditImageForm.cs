@@ -260,7 +260,7 @@ namespace selreTia
             using (MemoryStream ms = new MemoryStream())
             {
                 currentImage.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);
-                pictureBoxImage.Image = Image.FromStream(ms); ;
+                pictureBoxImage.Image = OMRUtils.BufferToImage(ms.ToArray());
             }
             objPen.Dispose();
             g.Dispose();

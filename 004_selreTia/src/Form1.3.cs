@@ -54,11 +54,7 @@ namespace selreTia
 				RectangleF partitionRect = splittedRegions[focusedIndex];
 				// Unnumbered regions are previewed as a single cut with no label.
 				byte[] bytes = OMRUtils.cutImage(pictureBoxImage.Image, partitionRect);
-				using (MemoryStream ms = new MemoryStream(bytes))
-				{
-					Image image = Image.FromStream(ms);
-					form.InitialImage = image;
-				}
+				form.InitialImage = OMRUtils.BufferToImage(bytes);
 				form.Show();
 				focusedIndex = -1;
 				pictureBoxImage.Refresh();
@@ -137,11 +133,7 @@ namespace selreTia
 					foreach (var rect in region.Rects)
 					{
 						byte[] bytes = OMRUtils.cutImage(pictureBoxImage.Image, rect);
-						using (MemoryStream ms = new MemoryStream(bytes))
-						{
-							Image image = Image.FromStream(ms);
-							images.Add(image);
-						}
+						images.Add(OMRUtils.BufferToImage(bytes));
 					}
 					// The layout direction is passed so the sort dialog shows blocks in the same
 					// arrangement as on the sheet.

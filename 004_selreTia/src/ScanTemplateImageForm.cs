@@ -1155,10 +1155,7 @@ namespace selreTia
         private Image ReadImageFile(string file) {
             Image image = null;
             byte[] buffer = File.ReadAllBytes(file);
-            using (MemoryStream stream = new MemoryStream(buffer))
-            {
-                image = Image.FromStream(stream);
-            }
+            image = OMRUtils.BufferToImage(buffer);
             return image;
         }
     }
