@@ -233,6 +233,14 @@ namespace Syvivia.Tests
             Run(() => Call(form, "pictureBoxPreview_Click", null, EventArgs.Empty),
                 On<PreviewForm>(f => { shown = Get<PictureBox>(f, "pictureBoxImage").Image.Size; f.DialogResult = DialogResult.Cancel; }));
             Assert.Equal(Get<PictureBox>(form, "pictureBoxImage").Image.Size, shown);
+
+            Settings[1].TH = "1;3;4;5";
+            Settings[4].TH = "2";                                   // 21's blocks come first, and 21 holds a 2
+            Focus(4);
+            Call(form, "menuPreviewImage_Click", null, EventArgs.Empty);
+            preview = Application.OpenForms.OfType<PreviewForm>().Single();
+            Assert.Equal(new Size(569, 150), Get<PictureBox>(preview, "pictureBoxImage").Image.Size);   // its own block only
+            preview.Close();
         }
 
         [Fact]
@@ -330,6 +338,34 @@ namespace Syvivia.Tests
         }
 
         [Fact]
+        public void S8_StrikeLineScore_InTheSecondBlockOfAQuestion_TheBoxAndItsMenuBelongToThatBlock()
+        {
+            Settings[4].TH = "23";                                  // 23 over two blocks, the cells in the second
+            Focus(5);
+            Run(() => Call(form, "menuSetScoreRegion_Click", null, EventArgs.Empty),
+                On<ScoreEngineForm>(f =>
+                {
+                    Get<RadioButton>(f, "rbEngine_5").Checked = true;
+                    Click(f, "btnOK");
+                }),
+                On<StrikeScoreImageForm>(f =>
+                {
+                    Drag(f, 390, 340, 850, 400);                // the second block starts at y 300
+                    var scores = Get<List<ExtractScoreSettingF>>(f, "extractScoreSettings");
+                    Assert.Empty(scores[0].Rects);
+                    Assert.Equal(11, scores[1].StrikeScoreUnits.Count);
+                    var pb = Get<PictureBox>(f, "pictureBoxImage");
+                    Call(f, "pictureBoxImage_MouseDown", pb, new MouseEventArgs(MouseButtons.Right, 1, 600, 370, 0));
+                    var menu = Get<ContextMenuStrip>(f, "contextMenu");
+                    menu.Close();
+                    Call(f, "menuClearRegion_Click", menu.Items["menuClearRegion"], EventArgs.Empty);
+                    Assert.Empty(scores[1].Rects);
+                    f.DialogResult = DialogResult.Cancel;
+                }),
+                On<StrikeScoreSettingForm>(f => Click(f, "btnOK")));
+        }
+
+        [Fact]
         public void S9_Objective_BubbleGrid_ThenHandwrittenABCD_ThenAutoRecognised_AndCleared()
         {
             Focus(1);
@@ -386,6 +422,7 @@ namespace Syvivia.Tests
             JsonData posted = Save();
             var saved = posted["objectiveSetting"].ToString().ParseFromJsonData<List<ObjectiveItemSetting>>().Single();
             Assert.Equal(new[] { 99, 149, 32, 22, 28, 28 }, new[] { saved.Left, saved.Top, saved.CellWidth, saved.CellHeight, saved.CellHSpace, saved.CellVSpace });
+            Assert.Equal(20, saved.ItemCellMatrix.Sum(item => item.Regions.Count));   // the cells found are saved with it
         }
 
         [Fact]

@@ -332,13 +332,16 @@ namespace Syvivia.Tests
             var form = Pieces();
             Items(form).Add(new QuestionItem { Region = new RectangleF(0, 1300, 620, 1300) });
             Items(form)[0] = new QuestionItem { Region = new RectangleF(0, 0, 620, 1300) };
-            int step = 0;
+            int step = -1;
+            string message = null;
             Answering(f =>
             {
+                if (f.GetType().Name == "MessageBoxForm") { message = Get<string>(f, "msgbox_text"); f.Close(); return; }
                 if (!(f is AssessmentTypeForm)) return;
                 var grid = Get<DataGridView>(f, "dgvTHDADF");
                 grid.ClearSelection();
-                if (step == 0) { grid.Rows[2].Selected = true; step++; Click(f, "btnNext"); }
+                if (step == -1) { step++; Click(f, "btnNext"); }   // no number chosen: a message, and the piece stays
+                else if (step == 0 && message != null) { grid.Rows[2].Selected = true; step++; Click(f, "btnNext"); }
                 else if (step == 1 && Get<int>(form, "currentItem") == 1)
                 {
                     grid.Rows[2].Selected = true;
@@ -347,6 +350,7 @@ namespace Syvivia.Tests
                     Click(f, "btnNext");
                 }
             }, () => Click(form, "btnType"));
+            Assert.StartsWith("请选择题号", message);
             Assert.Equal(new[] { "3", "3" }, Items(form).Select(q => q.Number));
             Assert.Equal(new[] { 0, 1 }, Items(form).Select(q => q.Type));
             Assert.Equal(1, Get<int>(form, "currentItem"));
