@@ -2,7 +2,7 @@ namespace selreTia
 {
     /// <summary>
     /// 切割区域的类型（RectangleSetting.Type / Region.Type）。The values are those the server stores for the
-    /// answer-sheet region kinds (enumASIRegionType): Form1.4.cs:95 drops 0, 4, -1 and -2 from the saved regions,
+    /// answer-sheet region kinds (enumASIRegionType): getAllRegions (Form1.LoadConfig.cs) drops 0, 4, -1 and -2 from the saved regions,
     /// Args holds score settings for 6, and ImageTypeForm's rules test 1 (objective) and 2/6 (subjective).
     /// </summary>
     public enum RegionType
