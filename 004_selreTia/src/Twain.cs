@@ -467,7 +467,7 @@ namespace selreTia
         return false;
 
 
-      TwCapability twCapaDpi = new TwCapability(TwCap.ImageResXxc);
+      TwCapability twCapaDpi = new TwCapability(TwCap.XResolution);
       TwRC twrcDpi = DScap(twAppID, twDSID, TwDG.Control, TwDAT.Capability, TwMSG.Get, twCapaDpi);
       // dpi keeps the value passed in unless the source returns an enumeration container.
       if (twrcDpi == TwRC.Success)
@@ -720,7 +720,7 @@ namespace selreTia
       twrc = DScap(twAppID, twDSID, TwDG.Control, TwDAT.Capability, TwMSG.Set, twCapa);
 
       // Bit depth follows the colour code: 0 gives 8, 1 gives 24, and any other value gives 1.
-      twCapa = new TwCapability(TwCap.ImagebitsPerPixel, nColor==0 ? 8 : (nColor==1 ? 24 : 1), TwType.UInt16);
+      twCapa = new TwCapability(TwCap.IBitDepth, nColor==0 ? 8 : (nColor==1 ? 24 : 1), TwType.UInt16);
       twrc = DScap(twAppID, twDSID, TwDG.Control, TwDAT.Capability, TwMSG.Set, twCapa);
 
       twCapa = new TwCapability(TwCap.XferMech, 0, TwType.UInt16);
@@ -728,10 +728,10 @@ namespace selreTia
 
       // Resolution is set on both axes with the same value, so horizontal and vertical DPI always
       // match.
-      twCapa = new TwCapability(TwCap.ImageResXxc, nDPI, TwType.Fix32);
+      twCapa = new TwCapability(TwCap.XResolution, nDPI, TwType.Fix32);
       twrc = DScap(twAppID, twDSID, TwDG.Control, TwDAT.Capability, TwMSG.Set, twCapa);
 
-      twCapa = new TwCapability(TwCap.ImageResYxc, nDPI, TwType.Fix32);
+      twCapa = new TwCapability(TwCap.YResolution, nDPI, TwType.Fix32);
       twrc = DScap(twAppID, twDSID, TwDG.Control, TwDAT.Capability, TwMSG.Set, twCapa);
 
       int iCap = (int)TwCap.DuplexEnabled;
@@ -744,7 +744,7 @@ namespace selreTia
       twCapa = new TwCapability(TwCap.IndicatorModeInXferState, showScanningIndicator, TwType.Bool);
       twrc = DScap(twAppID, twDSID, TwDG.Control, TwDAT.Capability, TwMSG.Set, twCapa);
 
-      twCapa = new TwCapability(TwCap.ImagenativexferMech, nXferMesh, TwType.UInt16);
+      twCapa = new TwCapability(TwCap.IXferMech, nXferMesh, TwType.UInt16);
       twrc = DScap(twAppID, twDSID, TwDG.Control, TwDAT.Capability, TwMSG.Set, twCapa);
 
       twCapa = new TwCapability(TwCap.AutomaticSenseMedium, 1, TwType.Bool);

@@ -48,10 +48,6 @@ namespace selreTia
         // selreTia 的 Twain.cs 所用的名称（TWAIN 规范的同一能力号）
         PixelType = 0x0101,
         XferMech = 0x0103,
-        ImagenativexferMech = 0x0103,
-        ImagebitsPerPixel = 0x112B,
-        ImageResXxc = 0x1118,
-        ImageResYxc = 0x1119,
         IndicatorModeInXferState = 0x100B,
         AutomaticSenseMedium = 0x103B,
         AutomaticColorEnabled = 0x1159,
