@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Syvivia.Tests
 {
-    /// <summary>Issue 5: TWAIN (against stubs/twain), BMPUtils and OMRUtils as 006's Form1 and worker threads join them.</summary>
+    /// <summary>TWAIN (against stubs/twain), BMPUtils and OMRUtils as 006's Form1 and worker threads join them.</summary>
     public class ScanTests
     {
         private static string NewDir()
