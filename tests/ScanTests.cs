@@ -42,6 +42,11 @@ namespace Syvivia.Tests
             telteTra.BMPUtils.DIBToBMPWithFile(IntPtr.Zero, dib, Path.Combine(dir, "out.bmp"), 200);
             using (var image = Image.FromFile(Path.Combine(dir, "out.bmp")))
                 Assert.Equal(new Size(200, 100), image.Size);
+
+            // 004's copy (ScanTemplateImageForm's scans) tells its caller that the file could not be written
+            dib = telteTra.Twain.GlobalAlloc(0x42, bytes.Length - 14);
+            Marshal.Copy(bytes, 14, telteTra.Twain.GlobalLock(dib), bytes.Length - 14);
+            Assert.Throws<DirectoryNotFoundException>(() => selreTia.BMPUtils.DIBToBMPWithFile(dib, Path.Combine(dir, "gone", "out.bmp")));
         }
 
         [Fact]

@@ -260,12 +260,13 @@ namespace Syvivia.Tests
                 Image(Path.Combine(twain, tag + "_0003_A.bmp"), 300, 400, Color.Green, ImageFormat.Bmp);
                 foreach (string f in Directory.GetFiles(twain))
                     Old(f);
+                File.SetLastAccessTime(Path.Combine(twain, tag + "_0003_A.bmp"), DateTime.Now.AddSeconds(-60));
 
                 string jpeg = Path.Combine(Folder("examImageFolder"), tag + "_0001.jpg");
                 string report = Stored("7netomr/scanninginfo2021/ks/fileerror/" + DateTime.Now.ToString("yyyy-MM-dd") + "/1/r1_e1/" + tag + "_0002_A.json");
                 // the last step for each sheet: the sides deleted (after the JPEG and the backups), the report, the time refreshed
                 await Until(() => File.Exists(report) && Directory.GetFiles(twain).Length == 2
-                    && File.GetLastWriteTime(Path.Combine(twain, tag + "_0003_A.bmp")) > DateTime.Now.AddSeconds(-30), "the three sheets handled");
+                    && File.GetLastAccessTime(Path.Combine(twain, tag + "_0003_A.bmp")) > DateTime.Now.AddSeconds(-30), "the three sheets handled");
 
                 using (var image = System.Drawing.Image.FromFile(jpeg))
                     Assert.Equal(new Size(600, 400), image.Size);
@@ -281,9 +282,9 @@ namespace Syvivia.Tests
                 Assert.Equal("1", json["errord"].ToString());
                 Assert.Equal("True", json["validate"].ToString(), true);
                 Assert.True(File.Exists(Path.Combine(Folder("errorFolder"), tag + "_0002.err")));
-                // a side without its pair waits, its time refreshed
+                // a side without its pair waits, its time refreshed; its write time stays, so a day later it is dropped
                 Assert.True(File.Exists(Path.Combine(twain, tag + "_0003_A.bmp")));
-                Assert.True(File.GetLastWriteTime(Path.Combine(twain, tag + "_0003_A.bmp")) > DateTime.Now.AddSeconds(-30));
+                Assert.True(File.GetLastWriteTime(Path.Combine(twain, tag + "_0003_A.bmp")) < DateTime.Now.AddSeconds(-30));
             });
         }
 

@@ -282,6 +282,14 @@ namespace Syvivia.Tests
                 Assert.Empty(Get<TextBox>("textBoxMessage").Lines);
                 Call("Loging", "新消息");
                 await Until(() => Get<TextBox>("textBoxMessage").Lines.Length == 1, "one line after clearing");
+
+                // the three worker threads log while the timer shows the lines
+                await Task.WhenAll(Enumerable.Range(0, 3).Select(n => Task.Run(() =>
+                {
+                    for (int i = 0; i < 20000; i++)
+                        Call("Loging", "线程" + n);
+                })));
+                Assert.Equal(10, Get<List<string>>("loglines").Count);
             });
         }
 

@@ -179,6 +179,17 @@ namespace Syvivia.Tests
         }
 
         [Fact]
+        public void W3_Start_EmptiesTheFolderWithItsNestedFolders()
+        {
+            Load();
+            Directory.CreateDirectory(Path.Combine(dst, "一中", "旧", "更旧"));
+            File.WriteAllText(Path.Combine(dst, "一中", "旧", "1001.jpg"), "");
+            ((TextBox)Field("tbExportFolder").GetValue(form)).Text = dst;
+            Answering("Cancel", () => Call("pictureStartDownload_Click", null, EventArgs.Empty));
+            Assert.Empty(Directory.GetFileSystemEntries(dst));
+        }
+
+        [Fact]
         public void W4_Cancel_StopsBeforeAnyPaper()
         {
             Load();

@@ -385,7 +385,7 @@ namespace welneVia
                     int index = 1;
                     foreach (string dir in dirs)
                     {
-                        Directory.Delete(dir);
+                        Directory.Delete(dir, true);
                         formMessage.showMessage(string.Format("正在清空文件夹...{0}/{1}...", index++, dirs.Length));
                     }
                 }

@@ -26,8 +26,8 @@ namespace selreTia
 
         /// <summary>
         /// Writes a packed DIB held in a global memory handle as a .bmp file. This method takes
-        /// ownership of the handle. Any exception is swallowed, so a failure leaves no file and
-        /// gives no signal.
+        /// ownership of the handle. A failure, such as an unwritable path, is thrown on to the
+        /// caller once the handle is freed.
         /// </summary>
         public static void DIBToBMPWithFile(IntPtr hBitmap, string bmpFileName)
         {
@@ -88,8 +88,9 @@ namespace selreTia
                 Marshal.Copy(lpDIB, data, fileHeaderSize, bmpFileHeaderSize);
                 File.WriteAllBytes(bmpFileName, data);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
+                throw;
             }
             finally
             {

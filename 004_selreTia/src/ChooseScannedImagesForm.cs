@@ -370,6 +370,7 @@ namespace selreTia
       }
       imageX = (int)(pictureBoxImage.Width - image.Width * ratio) / 2;
       imageY = (int)(pictureBoxImage.Height - image.Height * ratio) / 2;
+      image.Dispose();
 
       pictureBoxImage.Refresh();
     }

@@ -312,8 +312,7 @@ namespace selreTia
         }
 
         /// <summary>
-        /// ImageRegion is copied unscaled, while the regions of every question item are scaled by
-        /// ratio. The two end up in different coordinate spaces when ratio is not 1.
+        /// ImageRegion and the regions of every question item are scaled by ratio alike.
         /// </summary>
         public QuestionImage Scaling(float ratio)
         {
@@ -323,7 +322,7 @@ namespace selreTia
                 ImageFileName = this.ImageFileName,
                 ImageFilePath = this.ImageFilePath,
                 ImageKey = this.ImageKey,
-                ImageRegion = this.ImageRegion,
+                ImageRegion = Utils.ScalingRegion(this.ImageRegion, ratio),
                 QuestionItems =QuestionItems.ConvertAll(q=>q.Scaling(ratio))
             };
         }

@@ -489,6 +489,7 @@ namespace selreTia
             }
             imageX = (int)(pictureBoxImage.Width - image.Width * ratio) / 2;
             imageY = (int)(pictureBoxImage.Height - image.Height * ratio) / 2;
+            image.Dispose();
 
             pictureBoxImage.Refresh();
             #endregion
@@ -588,8 +589,9 @@ namespace selreTia
                     List<FileInfo> fileInfoList = null;
 
                     // _A and _B halves must both exist before a pair is merged. A lone half is
-                    // deleted if last written a day or more ago. Otherwise all its times are reset
-                    // to now, which also holds it back from the 5-second check on the next pass.
+                    // deleted if last written a day or more ago. Otherwise its creation and access
+                    // times are reset to now, which holds it back from the 5-second check on the
+                    // next pass; its write time stays, so the day counts from when it was written.
                     if (file.Name.EndsWith("_A.bmp", StringComparison.OrdinalIgnoreCase))
                     {
                         string secondFile = GetPairFile(file.FullName);
@@ -605,7 +607,7 @@ namespace selreTia
                             }
                             else
                             {
-                                file.LastAccessTime = file.LastWriteTime = file.CreationTime = DateTime.Now;
+                                file.LastAccessTime = file.CreationTime = DateTime.Now;
                             }
                             continue;
                         }
@@ -625,7 +627,7 @@ namespace selreTia
                             }
                             else
                             {
-                                file.LastAccessTime = file.LastWriteTime = file.CreationTime = DateTime.Now;
+                                file.LastAccessTime = file.CreationTime = DateTime.Now;
                             }
                             continue;
                         }
@@ -1146,6 +1148,7 @@ namespace selreTia
                 Height = image.Height,
             };
             e.Graphics.DrawImage(image, destRect, srcRect, GraphicsUnit.Pixel);
+            image.Dispose();
         }
 
         /// <summary>

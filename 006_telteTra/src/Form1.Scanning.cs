@@ -169,9 +169,12 @@ namespace telteTra
 
         private void linkClearMessage_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) {
             // logidx is reset along with the lines so that new messages start numbering from zero.
-            this.loglines.Clear();
-            this.textBoxMessage.Lines = this.loglines.ToArray();
-            this.logidx = 0;
+            lock (this.loglines)
+            {
+                this.loglines.Clear();
+                this.textBoxMessage.Lines = this.loglines.ToArray();
+                this.logidx = 0;
+            }
             logger.Info("\t界面操作@linkClearMessage_LinkClicked");
         }
 
@@ -270,8 +273,8 @@ namespace telteTra
             }
             this.CheckInvalidateFiles();
 
-            // Turning off cross-thread checks lets the worker threads below write to controls
-            // directly through Loging.
+            // Turning off cross-thread checks lets the worker threads below read this.Handle for
+            // their log lines. They add messages through Loging, and the timer shows them.
             Control.CheckForIllegalCrossThreadCalls = false;
 
             // Three threads start here: one converts queued scanner bitmaps to BMP files, one
@@ -375,10 +378,10 @@ namespace telteTra
                             infos.Add(fileInfo);
                             infos.Add(new FileInfo(pairFile));
                         } else {
-                            // An unpaired side older than one day is dropped. A newer one has its
-                            // timestamps reset to now, so the 5-second age check makes it wait.
-                            // The one-day expiry in Initialize also counts from this refreshed
-                            // LastWriteTime.
+                            // An unpaired side written one day ago or more is dropped. A newer one
+                            // has its creation and access times reset to now, so the 5-second age
+                            // check makes it wait. Its LastWriteTime stays, so both one-day checks
+                            // count from when it was written.
                             if (fileInfo.LastWriteTime <= DateTime.Now.AddDays(-1)) {
                                 this.FileDelete(fileInfo);
                                 logger.Info(string.Format("\t合并图像@This:{0}@B面不存在@{1}", this.Handle.ToString("x8"), fileInfo.Name));
@@ -386,7 +389,7 @@ namespace telteTra
                                 // Resetting CreationTime also restarts the 5-second wait, so an
                                 // unpaired side is re-checked about every 5 seconds rather than on
                                 // every pass.
-                                fileInfo.LastAccessTime = fileInfo.LastWriteTime = fileInfo.CreationTime = DateTime.Now;
+                                fileInfo.LastAccessTime = fileInfo.CreationTime = DateTime.Now;
                             }
                         }
                     } else if (fileInfo.Name.EndsWith("_B.bmp", System.StringComparison.OrdinalIgnoreCase)) {
@@ -403,7 +406,7 @@ namespace telteTra
                                 this.FileDelete(fileInfo);
                                 logger.Info(string.Format("\t合并图像@This:{0}@A面不存在@{1}", this.Handle.ToString("x8"), fileInfo.Name));
                             } else {
-                                fileInfo.LastAccessTime = fileInfo.LastWriteTime = fileInfo.CreationTime = DateTime.Now;
+                                fileInfo.LastAccessTime = fileInfo.CreationTime = DateTime.Now;
                             }
                         }
                     } else {

@@ -224,7 +224,7 @@ namespace telteTra
             this.panelViewMessages.Visible = true;
             this.panelViewAllImages.Visible = false;
             this.panelViewErrorImages.Visible = false;
-            this.textBoxMessage.Lines = this.loglines.ToArray();
+            lock (this.loglines) this.textBoxMessage.Lines = this.loglines.ToArray();
         }
 
         // 序号越界由 ShowCurrentImage 收回到 0 至 图像数-1

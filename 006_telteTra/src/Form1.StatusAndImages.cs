@@ -231,13 +231,17 @@ namespace telteTra
             var date = serverTime.AddSeconds(secondsElapsed);
             // The log buffer is bounded: once logidx reaches logmax, the oldest line is dropped
             // before the new one is added. logidx keeps counting past logmax, so every later call
-            // also drops one line and the size stays at logmax.
-            if (logidx >= logmax) //Log最大条数
+            // also drops one line and the size stays at logmax. The worker threads log too, so
+            // the list is used under its own lock.
+            lock (loglines)
             {
-                loglines.RemoveAt(0);
+                if (logidx >= logmax) //Log最大条数
+                {
+                    loglines.RemoveAt(0);
+                }
+                loglines.Add(string.Format("{0} {1} - {2}", date.ToLongDateString(), date.ToLongTimeString(), msg));
+                logidx++;
             }
-            loglines.Add(string.Format("{0} {1} - {2}", date.ToLongDateString(), date.ToLongTimeString(), msg));
-            logidx++;
         }
 
         /// <summary>
@@ -371,7 +375,7 @@ $"1、请在【ISR系列扫描仪配置程序】对话框中按照【扫描模�
             // not.
             labelNumUploading.Text = string.Format("{0} / {1}", twainFiles.Length, imageFiles.Length);//正在生成 图像数量 / 总数（仅供参考）
             labelNumScanned.Text = string.Format("{0} / {1}", twain.GetImageCount(), totalImageCount);//扫描图像数 扫描结果数 / 总数（准确）
-            textBoxMessage.Lines = loglines.ToArray();
+            lock (loglines) textBoxMessage.Lines = loglines.ToArray();
 
             btnViewErrorImages.Text = string.Format("异常图像({0})", errorimagefiles.Count);
             btnViewAllImages.Text = string.Format("图像预览({0})", imagefiles.Count);
